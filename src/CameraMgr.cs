@@ -140,7 +140,7 @@ public class CameraMgr : SingleTon<CameraMgr> {
 		}
 	}
 
-	public bool IsInsideMainCameraFrustum( Vector3 v_local_pos, Transform tf_parent ) {
+	public bool IsInsideMainCameraFrustum( Vector3 v_local_pos, Transform tf_parent = null ) {
 
 		// Without tf_parent, v_local_pos is taken as a world position.
 		Vector3 v = v_local_pos;

@@ -232,7 +232,7 @@ public class CommonCenterBottomPanel : PanelBase {
     public void SetFocusTab(BOTTOM_PANEL_TAB bpt)
     {
         // Other tab values leave the bar unchanged.
-        if (bpt == BOTTOM_PANEL_TAB.inven)
+        if (bpt == BOTTOM_PANEL_TAB.consume)
         {
             RefreshConsumeItemBtns();
         }

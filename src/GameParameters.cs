@@ -129,12 +129,6 @@ public enum GPLogLevel {
 	ERROR
 }
 
-public enum ActionRewardType {
-	RateApp,
-	FacebookLike,
-	TwitterFollow
-}
-
 public enum AndroidDialogResult{
 	YES,
 	NO,

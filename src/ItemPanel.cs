@@ -96,9 +96,9 @@ public class ItemPanel : PanelBase
 		StartBeginDirect();
 		InitTabGridData();
 		LoadConsumeTabGridData();
-		// Equip and quest tabs are filled only when the previous panel is MainPanel. From any
+		// Equip and quest tabs are filled only when no panel is under this one (opened from the lobby). From any
 		// other panel, only the consume tab button and view are shown.
-		if(SingleTon<GuiMgr>.inst.PeekPrevPanel() == GUI_PANEL.MainPanel)
+		if(SingleTon<GuiMgr>.inst.PeekPrevPanel() == GuiMgr.GAME_PANEL_TYPE.None)
 		{
 			LoadEquipTabGridData();
 			LoadQuestTabGridData();

@@ -38,7 +38,7 @@ public class PauseGamePanel : PanelBase
 
         StageState ss = (StageState)SingleTon<GameStateMgr>.inst.GetCurStateBase();
 
-        if (ss.m_battle_result == STAGE_RESULT_TYPE.BATTLE_ON_GOING)
+        if (ss.m_battle_result == StageState.BATTLE_RESULT.DOING)
         {
             SingleTon<PopupDlgMgr>.inst.ShowYesNoDlg(SingleTon<LocaleMgr>.inst.Get("DoYouWantToQuitStage?"), delegate()
             {
