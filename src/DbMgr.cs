@@ -922,7 +922,7 @@ public class DbMgr : SingleTon<DbMgr>
             if (d != null)
                 return d.item_id_crafted;
             else
-                return SingleTon<DbMgr>.inst.m_l_equip_quest_items_rarity_0[UnityEngine.Random.Range(0, SingleTon<DbMgr>.inst.m_l_equip_quest_items_rarity_0.Count - 1)];
+                return SingleTon<DbMgr>.inst.m_l_equip_quest_items_rarity_0[UnityEngine.Random.Range(0, SingleTon<DbMgr>.inst.m_l_equip_quest_items_rarity_0.Count)];
         }
         else
         {
@@ -1126,7 +1126,7 @@ public class DbMgr : SingleTon<DbMgr>
     {
         var sdr = SingleTon<DbMgr>.inst.GetStageDataRow(n_stage_no);
 
-        int n_random = UnityEngine.Random.Range(0, 2);
+        int n_random = UnityEngine.Random.Range(0, 3);
         int n_min = 0;
         int n_max = 0;
         if (n_random == 0)

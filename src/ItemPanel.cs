@@ -479,9 +479,9 @@ public class ItemPanel : PanelBase
 		yield return new WaitForEndOfFrame();
 		foreach(UIToggle tbtn in m_l_tbtns)
 		{
-			// Matches on a name suffix, so a toggle name must end with the enum name for its tab
-			// to be selected here.
-			if(tbtn.name.EndsWith(ipt.ToString()))
+			// Matches on a name suffix, so a toggle name must end with the enum name and "_item"
+			// for its tab to be selected here.
+			if(tbtn.name.EndsWith(ipt.ToString() + "_item"))
 			{
 				tbtn.value = true;
 			}
