@@ -23,11 +23,11 @@ public class UnityAdsMgr : SingleTon<UnityAdsMgr> {
 	}
 
 	public void ShowVideoPictureAd() {
-
+		Advertisement.Show(defaultVideoAndPictureZone, b => { if (m_act_on_finished_video_ad != null) m_act_on_finished_video_ad(); });
 	}
 
 	public void ShowRewardedVideoAd() {
-
+		Advertisement.Show(rewardedVideoZone, b => { if (b && m_act_on_rewarded_video_ad != null) m_act_on_rewarded_video_ad(); if (m_act_on_finished_video_ad != null) m_act_on_finished_video_ad(); });
 	}
 
 }

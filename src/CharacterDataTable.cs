@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class CharacterDataTable : MonoBehaviour
+{
+    public List<CharacterDataRow> items = new List<CharacterDataRow>();
+}

@@ -1,0 +1,6 @@
+public enum ITEM_PANEL_TAB
+{
+    consume,
+    equip,
+    quest
+}

@@ -1,0 +1,7 @@
+public enum ITEM_TYPE
+{
+    NONE,
+    Consume,
+    Equip,
+    Quest
+}

@@ -1,0 +1,5 @@
+public class ProportionValue<T>
+{
+    public double Proportion;
+    public T Value;
+}

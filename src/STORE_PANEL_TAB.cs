@@ -1,0 +1,6 @@
+public enum STORE_PANEL_TAB
+{
+    diamond,
+    gold,
+    bluestar
+}

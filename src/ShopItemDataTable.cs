@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ShopItemDataTable : MonoBehaviour
+{
+    public List<ShopItemDataRow> items = new List<ShopItemDataRow>();
+}

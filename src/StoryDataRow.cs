@@ -1,0 +1,5 @@
+public class StoryDataRow
+{
+    public int n_id;
+    public string desc_locale;
+}

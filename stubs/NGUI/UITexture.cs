@@ -1,0 +1,9 @@
+// Stand-in for NGUI 3.x: UITexture (a widget showing a texture), written for this project.
+using UnityEngine;
+
+public class UITexture : UIWidget
+{
+	[SerializeField] protected Object mTexture;
+
+	public Object mainTexture { get { return mTexture; } set { mTexture = value; } }
+}
