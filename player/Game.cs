@@ -85,12 +85,19 @@ public static class Game
         s_out.Append(line).Append('\n');
     }
 
+    /// <summary>The last active object in hierarchy order with that name ("parent/name" narrows it).</summary>
     static GameObject FindActive(string name)
     {
+        string[] path = name.Split('/');
         GameObject found = null;
         foreach (GameObject root in Engine.RootObjects())
             foreach (Transform tf in root.GetComponentsInChildren<Transform>())
-                if (tf.name == name) found = tf.gameObject;
+            {
+                Transform t = tf;
+                int i = path.Length - 1;
+                while (i >= 0 && t != null && t.name == path[i]) { t = t.parent; i--; }
+                if (i < 0) found = tf.gameObject;
+            }
         return found;
     }
 
@@ -149,6 +156,8 @@ public static class Game
                 if (fcs != null) Print("field " + fcs.m_role + " " + fcs.m_name + " lv" + fcs.m_n_lv + " hp " + fcs.m_n_hp);
             }
         }
+        TestMap tm = UnityEngine.Object.FindObjectOfType<TestMap>();
+        if (tm != null) Print("test map: " + (tm.m_go_map ? tm.m_go_map.name : "none"));
         foreach (string g in Engine.GuiLines) Print("gui " + g);
     }
 

@@ -182,7 +182,7 @@ public static class Gui
         Fill(st);
 
         var hp = Panel<HeroPanel>(root, "pnl_hero");
-        Buttons(hp.gameObject, hp, "grp_hero_dlg/btn_home:OnBtnHome", "grp_hero_dlg/btn_levelup:OnBtnLevelUp",
+        Buttons(hp.gameObject, hp, "grp_hero_dlg/btn_hero_home:OnBtnHome", "grp_hero_dlg/btn_levelup:OnBtnLevelUp",
             "grp_hero_dlg/btn_gradeup:OnBtnGradeUp");
         Label(hp.gameObject, "grp_hero_dlg/lbl_title", "HERO");
         Fill(hp);

@@ -168,8 +168,15 @@ public class StageState : GameStateBase
     void ClearField( GAME_STATE_TYPE next )
     {
         MapMgr mm = SingleTon<MapMgr>.inst;
+        FieldCharacterMgr fcm = SingleTon<FieldCharacterMgr>.inst;
 
-        SingleTon<FieldCharacterMgr>.inst.Close();
+        // The characters go at the end of the frame; they stop acting now.
+        foreach( GameObject go in fcm.m_l_active_aliies.ToArray() )
+            go.GetComponent<FieldCharacterSystem>().enabled = false;
+        foreach( GameObject go in fcm.m_l_active_enemies.ToArray() )
+            go.GetComponent<FieldCharacterSystem>().enabled = false;
+
+        fcm.Close();
         if( mm.m_field_map != null )
             mm.DestroyFieldMap( mm.m_field_map );
 

@@ -509,7 +509,7 @@ namespace UnityEngine
 				foreach (var e in (IEnumerable)v) add.Invoke(copy, new[] { CloneValue(e, map) });
 				return copy;
 			}
-			if ((t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && !t.FullName.StartsWith("System."))
+			if (IsSerializableClass(t))
 			{
 				object copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 					? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
@@ -518,6 +518,17 @@ namespace UnityEngine
 				return copy;
 			}
 			return v;
+		}
+
+		static readonly Dictionary<Type, bool> s_serializable = new Dictionary<Type, bool>();
+		/// <summary>Classes Unity would serialize by value: [Serializable] ones, or ones with [SerializeField] fields, outside the BCL.</summary>
+		static bool IsSerializableClass(Type t)
+		{
+			if (s_serializable.TryGetValue(t, out bool yes)) return yes;
+			yes = t.IsClass && t.Assembly != typeof(object).Assembly && !t.FullName.StartsWith("System.")
+				&& ((t.Attributes & TypeAttributes.Serializable) != 0
+					|| Array.Exists(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), f => f.IsDefined(typeof(SerializeField), true)));
+			return s_serializable[t] = yes;
 		}
 
 		// ---------- levels ----------
