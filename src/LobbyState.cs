@@ -10,7 +10,7 @@ public class LobbyState : GameStateBase
         {
             SingleTon<MapMgr>.inst.ShowMap( MapMgr.MAP_TYPE.HeroMap );
             SingleTon<CameraMgr>.inst.SetMainCamera( MapMgr.MAP_TYPE.HeroMap );
-            UpdateCharacter();
+            CreateCharacter();
             SingleTon<GuiMgr>.inst.GotoPanel( GuiMgr.GAME_PANEL_TYPE.LobbyHome );
             HideLoadingScreen();
         });
@@ -23,9 +23,17 @@ public class LobbyState : GameStateBase
     }
 
     /// <summary>
-    /// The hero's prefab follows the user level, so a level or rarity change replaces it.
+    /// Ends a level-up or rarity-up (a rarity-up is the level step onto a multiple of ten): the
+    /// level goes up by one and the hero is made again, since the prefab follows the level.
     /// </summary>
     public void UpdateCharacter()
+    {
+        SingleTon<GlobalApp>.inst.AddUserLevel();
+        SingleTon<GlobalApp>.inst.SaveLocalData();
+        CreateCharacter();
+    }
+
+    void CreateCharacter()
     {
         CloseCharacter();
         m_info_character = SingleTon<InfoCharacterMgr>.inst.CreatePlayerOnLobby( SingleTon<GlobalApp>.inst.userLevel );

@@ -41,8 +41,8 @@ public class UIGrid : MonoBehaviour
 			int cell = maxPerLine > 0 ? i % maxPerLine : i;
 			float z = list[i].localPosition.z;
 			list[i].localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3( cellWidth * cell, -cellHeight * line, z )
-				: new Vector3( cellWidth * line, -cellHeight * cell, z );
+				? new Vector3( cellWidth * cell, cellHeight * -line, z )
+				: new Vector3( cellWidth * line, cellHeight * -cell, z );
 		}
 	}
 }

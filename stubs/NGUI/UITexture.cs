@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-	[SerializeField] protected Object mTexture;
+	[SerializeField] protected Texture mTexture;
 
-	public Object mainTexture { get { return mTexture; } set { mTexture = value; } }
+	public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 }
