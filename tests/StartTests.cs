@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class StartTests : GameTest
@@ -12,6 +13,67 @@ public class StartTests : GameTest
 
 		Boot();
 		Assert.Contains("state: IntroState", Run("show"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void KoreanSystemLanguageShowsKoreanText()
+	{
+		Boot("--lang", "Korean");
+		Assert.Equal(LocaleMgr.LANG.kor, Find<LocaleMgr>().m_lang);
+		Assert.Contains("먼 옛날", Run("show"));
+		Run("tap btn_home");
+		string intro = Run("show");
+		Assert.Contains("프롤로그 | 게임 데이터 초기화", intro);
+		Assert.DoesNotContain("Prologue", intro);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ToolModeLoadsTheEmptyLevelAndSwapsMaps()
+	{
+		Boot("--tool");
+		Assert.Equal("Empty", Application.loadedLevelName);
+		string s = Run("show");
+		Assert.Contains("state: None", s);
+		Assert.Contains("test map: none", s);
+		Assert.Contains("gui button: Load map1", s);
+
+		Run("gui Load map1");
+		Assert.Contains("test map: map_1(Clone)", Run("show"));
+		Run("gui Load map2");
+		Assert.Contains("test map: map_2(Clone)", Run("show"));
+		Assert.Null(GameObject.Find("map_1(Clone)"));
+		Run("gui Unload All");
+		Assert.Contains("test map: none", Run("show"));
+		Assert.Null(GameObject.Find("map_2(Clone)"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void SaveDataPersistsAcrossRuns()
+	{
+		BootToLobby();
+		Assert.Contains("diamond | 55", Run("show"));
+		Find<GlobalApp>().AddOwnClassItemValue(ITEM_ID.Wealth_Gold, 1234);
+		Run("tap btn_settings");
+		Run("wait 1");
+		Run("tap cbtn_sound");
+		Assert.Contains("| Sound |", Run("show"));
+
+		Boot();
+		Run("tap btn_play");
+		Run("wait 4");
+		string s = Run("show");
+		Assert.Contains("gold | 1,234", s);
+		Assert.Contains("diamond | 55", s);
+		Assert.DoesNotContain("welcome gift", s);
+		Run("tap btn_settings");
+		Run("wait 1");
+		s = Run("show");
+		Assert.Contains("| Sound |", s);
+		Assert.Contains("[x] Music", s);
+		Assert.False(Find<GlobalApp>().efxAudioOn);
 		NoErrors();
 	}
 }
