@@ -1,0 +1,104 @@
+using Xunit;
+
+public class LobbyTests : GameTest
+{
+	[Fact]
+	public void HomeShowsStatsAndEquipsLevelsUpForGoldAndGivesTheFirstPlayRewardOnce()
+	{
+		BootToLobby();
+		GlobalApp app = Find<GlobalApp>();
+		Assert.Equal(Find<DbMgr>().GetFirstPlayRewardDiamond(ITEM_ID.Wealth_Diamond), app.GetOwnClassItemValue(ITEM_ID.Wealth_Diamond));
+		Assert.Contains("welcome gift", Run("show"));
+
+		app.TakeOnEquipItem(app.AddOwnObjectItem(ITEM_ID.Equip_Sword));
+		app.AddOwnClassItemValue(ITEM_ID.Wealth_Gold, 500);
+		Run("tap pnl_lobby_common_left_top/btn_home");
+		string home = Run("show");
+		Assert.Contains("Level Up | 1 | 86 + [C8FF2F]10[-] | 16 | 866 | 2 | 2 | 396", home);
+		Assert.Contains("Sword", home);
+
+		Run("tap btn_levelup");
+		Run("wait 4");
+		home = Run("show");
+		Assert.Equal(2, app.userLevel);
+		Assert.Contains("gold | 104", home);
+		Assert.Contains("Level up!", home);
+
+		// 594 gold for the next level: the shortfall prompt opens the store on the diamond tab
+		Run("tap btn_levelup");
+		Assert.Contains("dialog dlg_popup: Not enough gold", Run("show"));
+		Run("tap btn_dlg_store");
+		Assert.Contains("panel pnl_store: [x] tbtn_diamond", Run("show"));
+
+		Boot();
+		Run("tap btn_play");
+		Run("wait 4");
+		Assert.DoesNotContain("welcome gift", Run("show"));
+		Assert.Equal(55, Find<GlobalApp>().GetOwnClassItemValue(ITEM_ID.Wealth_Diamond));
+		NoErrors();
+	}
+
+	[Fact]
+	public void EveryTenthLevelIsARarityUpForBluestars()
+	{
+		BootToLobby();
+		GlobalApp app = Find<GlobalApp>();
+		app.userLevel = 9;
+		Run("tap pnl_lobby_common_left_top/btn_home");
+		Assert.Contains("Rarity Up | 9 | ", Run("show"));
+		Run("tap btn_rarityup");
+		Assert.Contains("Not enough bluestars", Run("show"));
+		Run("tap btn_dlg_no");
+
+		app.AddOwnClassItemValue(ITEM_ID.Wealth_Bluestar, 20);
+		Run("tap btn_rarityup");
+		Run("wait 4");
+		Assert.Equal(10, app.userLevel);
+		Assert.Equal(2, app.userRarity);
+		Assert.Equal(2, app.GetOwnClassItemValue(ITEM_ID.Wealth_Bluestar));
+		Assert.Contains("notice_ribbon: Rarity up!", Run("show"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void AlbumListsEveryCharacterAndHeroOpens()
+	{
+		BootToLobby();
+		Run("tap pnl_common_left_middle OnBtnAlbumn");
+		Run("wait 1");
+		Assert.Contains("panel pnl_albumn: btn_home | Heroine", Run("show"));
+		Assert.Equal(Find<DbMgr>().GetCharacterCnt(), Find<AlbumnPanel>().m_grd_albumn.transform.childCount);
+		Run("tap pnl_albumn/btn_home");
+		Assert.Contains("panel pnl_lobby_home", Run("show"));
+
+		Run("tap btn_hero");
+		Assert.Contains("panel pnl_hero", Run("show"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void PanelStackGoesBackAndItemPanelShowsOnlyConsumablesOverAnotherPanel()
+	{
+		BootToLobby();
+		GuiMgr gm = Find<GuiMgr>();
+		Run("tap btn_adventure");
+		Assert.Equal(GuiMgr.GAME_PANEL_TYPE.None, gm.PeekPrevPanel());
+		gm.PushPanel(GuiMgr.GAME_PANEL_TYPE.Item);
+		Assert.Equal(GuiMgr.GAME_PANEL_TYPE.StageList, gm.PeekPrevPanel());
+		string s = Run("show");
+		Assert.Contains("panel pnl_item: [x] Consumables", s);
+		Assert.DoesNotContain("Equipment", s);
+		Assert.DoesNotContain("pnl_stage_list", s);
+
+		gm.OnBtnBack();
+		s = Run("show");
+		Assert.Contains("panel pnl_stage_list", s);
+		Assert.DoesNotContain("pnl_item", s);
+		gm.OnBtnBack();
+		Assert.Contains("panel pnl_lobby_home", Run("show"));
+
+		Run("tap btn_item");
+		Assert.Contains("Equipment | Quest Items", Run("show"));
+		NoErrors();
+	}
+}
