@@ -43,10 +43,10 @@ public class StartTests : GameTest
 		Assert.Contains("test map: map_1(Clone)", Run("show"));
 		Run("gui Load map2");
 		Assert.Contains("test map: map_2(Clone)", Run("show"));
-		Assert.Null(GameObject.Find("map_1(Clone)"));
+		Assert.DoesNotContain(Engine.RootObjects(), g => g.name == "map_1(Clone)");
 		Run("gui Unload All");
 		Assert.Contains("test map: none", Run("show"));
-		Assert.Null(GameObject.Find("map_2(Clone)"));
+		Assert.DoesNotContain(Engine.RootObjects(), g => g.name == "map_2(Clone)");
 		NoErrors();
 	}
 

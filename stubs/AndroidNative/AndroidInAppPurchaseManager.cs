@@ -21,7 +21,4 @@ public class AndroidInAppPurchaseManager
 		if (onResult != null)
 			onResult(s_b_paid_for_test);
 	}
-
-	/// Only tests call this.
-	public static void SetPaidForTest(bool paid) { s_b_paid_for_test = paid; }
 }

@@ -17,7 +17,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override bool Equals( object obj ) { return obj is ObscuredBool ? Equals( (ObscuredBool)obj ) : m_value.Equals( obj ); }
 		public override int GetHashCode() { return m_value.GetHashCode(); }
 		public override string ToString() { return m_value.ToString(); }
-		public string ToString( IFormatProvider provider ) { return m_value.ToString( provider ); }
 		string IFormattable.ToString( string format, IFormatProvider provider ) { return m_value.ToString( provider ); }
 	}
 }

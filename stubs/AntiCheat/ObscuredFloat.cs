@@ -12,15 +12,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredFloat( float value ) { return new ObscuredFloat( value ); }
 		public static implicit operator float( ObscuredFloat value ) { return value.m_value; }
-		public static ObscuredFloat operator ++( ObscuredFloat value ) { return new ObscuredFloat( value.m_value + 1 ); }
-		public static ObscuredFloat operator --( ObscuredFloat value ) { return new ObscuredFloat( value.m_value - 1 ); }
 
 		public bool Equals( ObscuredFloat other ) { return m_value.Equals( other.m_value ); }
 		public override bool Equals( object obj ) { return obj is ObscuredFloat ? Equals( (ObscuredFloat)obj ) : m_value.Equals( obj ); }
 		public override int GetHashCode() { return m_value.GetHashCode(); }
 		public override string ToString() { return m_value.ToString(); }
-		public string ToString( string format ) { return m_value.ToString( format ); }
-		public string ToString( IFormatProvider provider ) { return m_value.ToString( provider ); }
 		public string ToString( string format, IFormatProvider provider ) { return m_value.ToString( format, provider ); }
 	}
 }

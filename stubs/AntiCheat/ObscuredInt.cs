@@ -19,8 +19,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override bool Equals( object obj ) { return obj is ObscuredInt ? Equals( (ObscuredInt)obj ) : m_value.Equals( obj ); }
 		public override int GetHashCode() { return m_value.GetHashCode(); }
 		public override string ToString() { return m_value.ToString(); }
-		public string ToString( string format ) { return m_value.ToString( format ); }
-		public string ToString( IFormatProvider provider ) { return m_value.ToString( provider ); }
 		public string ToString( string format, IFormatProvider provider ) { return m_value.ToString( format, provider ); }
 	}
 }

@@ -12,15 +12,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredLong( long value ) { return new ObscuredLong( value ); }
 		public static implicit operator long( ObscuredLong value ) { return value.m_value; }
-		public static ObscuredLong operator ++( ObscuredLong value ) { return new ObscuredLong( value.m_value + 1 ); }
-		public static ObscuredLong operator --( ObscuredLong value ) { return new ObscuredLong( value.m_value - 1 ); }
 
 		public bool Equals( ObscuredLong other ) { return m_value.Equals( other.m_value ); }
 		public override bool Equals( object obj ) { return obj is ObscuredLong ? Equals( (ObscuredLong)obj ) : m_value.Equals( obj ); }
 		public override int GetHashCode() { return m_value.GetHashCode(); }
 		public override string ToString() { return m_value.ToString(); }
-		public string ToString( string format ) { return m_value.ToString( format ); }
-		public string ToString( IFormatProvider provider ) { return m_value.ToString( provider ); }
 		public string ToString( string format, IFormatProvider provider ) { return m_value.ToString( format, provider ); }
 	}
 }

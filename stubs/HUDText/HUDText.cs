@@ -23,18 +23,6 @@ public class HUDText : MonoBehaviour
 
 	public List<Entry> entries { get { Prune(); return new List<Entry>( mList ); } }
 
-	// what is on screen now, oldest first
-	public List<string> shownTexts
-	{
-		get
-		{
-			Prune();
-			return mList.ConvertAll( e => e.text );
-		}
-	}
-
-	public bool isVisible { get { Prune(); return mList.Count > 0; } }
-
 	void Prune() { mList.RemoveAll( e => e.expires <= Time.realtimeSinceStartup ); }
 
 	protected virtual void Update() { Prune(); }

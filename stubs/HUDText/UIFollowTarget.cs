@@ -4,9 +4,7 @@ using UnityEngine;
 public class UIFollowTarget : MonoBehaviour
 {
 	public Transform target;
-	public Camera gameCamera;
 	public Camera uiCamera;
-	public bool disableIfInvisible = true;
 
 	// the world-to-screen-to-UI projection is not rebuilt: the widget takes the target's position
 	protected virtual void LateUpdate()

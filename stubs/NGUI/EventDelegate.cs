@@ -16,7 +16,6 @@ public class EventDelegate
 		public object value;
 		public Type expectedType = typeof( void );
 
-		public Parameter() { }
 		public Parameter( Type type ) { expectedType = type; }
 	}
 
@@ -34,7 +33,6 @@ public class EventDelegate
 	public MonoBehaviour target { get { return mTarget; } set { mTarget = value; Rebuild(); } }
 	public string methodName { get { return mMethodName; } set { mMethodName = value; Rebuild(); } }
 	public Parameter[] parameters { get { return mParameters; } }
-	public bool isValid { get { return mCallback != null || ( mTarget != null && mMethod != null ); } }
 
 	// parameters follow the reflected method's signature once target and methodName are both set
 	void Rebuild()
@@ -110,12 +108,6 @@ public class EventDelegate
 		}
 	}
 
-	public static bool IsValid( List<EventDelegate> list )
-	{
-		if ( list != null ) foreach ( EventDelegate del in list ) if ( del != null && del.isValid ) return true;
-		return false;
-	}
-
 	public static EventDelegate Add( List<EventDelegate> list, Callback callback ) { return Add( list, callback, false ); }
 
 	public static EventDelegate Add( List<EventDelegate> list, Callback callback, bool oneShot )
@@ -149,17 +141,5 @@ public class EventDelegate
 		if ( list == null ) return;
 		list.Clear();
 		Add( list, ev );
-	}
-
-	public static bool Remove( List<EventDelegate> list, Callback callback ) { return Remove( list, new EventDelegate( callback ) ); }
-
-	public static bool Remove( List<EventDelegate> list, EventDelegate ev )
-	{
-		if ( list == null ) return false;
-		for ( int i = 0; i < list.Count; ++i )
-		{
-			if ( list[i] != null && list[i].Same( ev ) ) { list.RemoveAt( i ); return true; }
-		}
-		return false;
 	}
 }

@@ -14,12 +14,4 @@ public class TweenPosition : UITweener
 	}
 
 	protected override void OnUpdate( float factor, bool isFinished ) { value = from * ( 1f - factor ) + to * factor; }
-
-	public static TweenPosition Begin( GameObject go, float duration, Vector3 pos )
-	{
-		TweenPosition comp = Begin<TweenPosition>( go, duration );
-		comp.from = comp.value;
-		comp.to = pos;
-		return comp;
-	}
 }

@@ -8,8 +8,6 @@ public class UICenterOnChild : MonoBehaviour
 	public OnCenterCallback onCenter;
 	GameObject mCenteredObject;
 
-	public GameObject centeredObject { get { return mCenteredObject; } }
-
 	// with no scroll view to drag, the list settles on a child as soon as there is one
 	protected virtual void Update()
 	{

@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIPanel : UIRect
 {
 	[SerializeField] protected float mAlpha = 1f;
-	public int depth;
 
 	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01( value ); } }
 }

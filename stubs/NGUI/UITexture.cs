@@ -3,7 +3,4 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-	[SerializeField] protected Texture mTexture;
-
-	public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 }

@@ -14,7 +14,6 @@ public abstract class UITweener : MonoBehaviour
 	public float duration = 1f;
 	public float delay = 0f;
 	public bool ignoreTimeScale = true;
-	public int tweenGroup = 0;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	[SerializeField] protected float mFactor = 0f;
@@ -22,7 +21,6 @@ public abstract class UITweener : MonoBehaviour
 	[SerializeField] protected bool mStarted = false;
 	[SerializeField] protected float mDelayLeft = 0f;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01( value ); } }
 	public float amountPerDelta { get { return duration > 0f ? Mathf.Abs( 1f / duration ) * Mathf.Sign( mAmountPerDelta ) : 1000f * Mathf.Sign( mAmountPerDelta ); } }
 
 	protected virtual void Update()
@@ -89,23 +87,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	protected abstract void OnUpdate( float factor, bool isFinished );
-
-	public void Play( bool forward )
-	{
-		mAmountPerDelta = Mathf.Abs( mAmountPerDelta ) * ( forward ? 1f : -1f );
-		enabled = true;
-	}
-
-	public void Play() { Play( true ); }
-	public void PlayForward() { Play( true ); }
-	public void PlayReverse() { Play( false ); }
-
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		mFactor = mAmountPerDelta < 0f ? 1f : 0f;
-		Sample( mFactor, false );
-	}
 
 	// the tween component on go (added when missing), restarted from the beginning over duration
 	public static T Begin<T>( GameObject go, float duration ) where T : UITweener

@@ -5,14 +5,10 @@ public class UIWidget : UIRect
 {
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected int mWidth = 100;
-	[SerializeField] protected int mHeight = 100;
-	[SerializeField] protected int mDepth = 0;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public override float alpha { get { return mColor.a; } set { mColor.a = Mathf.Clamp01( value ); } }
 	public int width { get { return mWidth; } set { mWidth = Mathf.Max( 2, value ); } }
-	public int height { get { return mHeight; } set { mHeight = Mathf.Max( 2, value ); } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
 
 	public virtual void MakePixelPerfect() { }
 }

@@ -11,8 +11,6 @@ namespace NodeCanvas
 
 		public void SetDataValue( string name, object value ) { m_data[name] = value; }
 
-		public bool HasData( string name ) { return m_data.ContainsKey( name ); }
-
 		/// A missing key, a null or a destroyed Object gives default(T); numbers convert between types.
 		public T GetDataValue<T>( string name )
 		{

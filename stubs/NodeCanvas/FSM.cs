@@ -25,8 +25,6 @@ namespace NodeCanvas.StateMachines
 		/// Graph updates so far; a condition's YieldReturn holds until the update after the one it fell in.
 		internal int tick;
 
-		public bool isPaused { get { return m_b_paused; } }
-
 		/// The first added state is the start state.
 		public void AddState( string name, params ActionTask[] actions )
 		{

@@ -18,7 +18,6 @@ namespace NodeCanvas.StateMachines
 		public FSM FSM { get { return m_fsm; } set { m_fsm = value; } }
 
 		public bool isRunning { get { return m_fsm != null && m_fsm.isRunning; } }
-		public bool isPaused { get { return m_fsm != null && m_fsm.isPaused; } }
 		public string currentStateName { get { return m_fsm != null ? m_fsm.currentStateName : null; } }
 
 		/// Starts the FSM from its first state, or resumes it when paused (a running one goes on).

@@ -30,12 +30,10 @@ namespace NodeCanvas
 		FSM m_fsm;
 
 		protected Component agent { get { return m_agent; } }
-		protected Blackboard blackboard { get { return m_blackboard; } }
 		protected string agentInfo { get { return m_agent != null ? m_agent.name : "Self"; } }
 		internal FSM fsm { get { return m_fsm; } }
 
 		protected virtual string info { get { return GetType().Name; } }
-		public string summaryInfo { get { return info; } }
 
 		/// Sets the agent and blackboard; each BB variable field becomes the task's own copy, bound to the blackboard.
 		internal void Bind( FSM fsm, Component owner, Blackboard bb )

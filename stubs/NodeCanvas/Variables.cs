@@ -43,8 +43,6 @@ namespace NodeCanvas.Variables
 	}
 
 	[Serializable] public class BBFloat : BBVariable<float> { }
-	[Serializable] public class BBInt : BBVariable<int> { }
-	[Serializable] public class BBBool : BBVariable<bool> { }
 	[Serializable] public class BBString : BBVariable<string> { }
 	[Serializable] public class BBVector : BBVariable<Vector3> { }
 	[Serializable] public class BBGameObject : BBVariable<GameObject> { }

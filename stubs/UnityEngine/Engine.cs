@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal static int s_assetDepth;
 		internal static bool s_inFrame;
 		internal static List<Coroutine> s_coroutines = new List<Coroutine>();
-		internal static List<Invocation> s_invokes = new List<Invocation>();
 		internal static List<Object> s_pendingDestroy = new List<Object>();
 		internal static List<(Object obj, float at)> s_delayedDestroy = new List<(Object, float)>();
 		internal static Dictionary<string, Action> s_scenes = new Dictionary<string, Action>();
@@ -24,8 +23,6 @@ namespace UnityEngine
 		internal static string s_pendingLevel;
 		internal static HashSet<(Collider, Collider)> s_triggerPairs = new HashSet<(Collider, Collider)>();
 		internal static HashSet<string> s_guiPressed = new HashSet<string>(), s_guiPending = new HashSet<string>();
-
-		internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
 		public static Func<string, Object> ResourceFallback;
 		public static List<string> GuiLines = new List<string>();
@@ -57,7 +54,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (var g in s_objects) MarkDestroyed(g);
-			s_objects.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_pendingDestroy.Clear(); s_delayedDestroy.Clear();
+			s_objects.Clear(); s_coroutines.Clear(); s_pendingDestroy.Clear(); s_delayedDestroy.Clear();
 			s_scenes.Clear(); s_sceneOrder.Clear(); s_resources.Clear(); s_triggerPairs.Clear();
 			s_guiPressed.Clear(); s_guiPending.Clear(); GuiLines.Clear(); OpenedUrls.Clear(); Errors.Clear();
 			s_pendingLevel = null; s_mouseTarget = null; ResourceFallback = null; QuitRequested = false; s_inFrame = false; s_assetDepth = 0;
@@ -80,7 +77,6 @@ namespace UnityEngine
 				ForEachLive("FixedUpdate");
 				RunCoroutines(typeof(WaitForFixedUpdate));
 				ForEachLive("Update");
-				RunInvokes();
 				RunCoroutines(null);
 				ForEachLive("LateUpdate");
 				NavMeshAgent.MoveAll();
@@ -231,7 +227,7 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{
 			if (routine == null) return DoneCoroutine(owner);
-			var co = new Coroutine { m_owner = owner, m_root = routine, m_method = method };
+			var co = new Coroutine { m_owner = owner };
 			if (owner.m_destroyed || owner.m_go == null || !owner.m_go.activeInHierarchy)
 			{
 				Debug.LogWarning("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -284,18 +280,6 @@ namespace UnityEngine
 		internal static void StopCoroutines(Predicate<Coroutine> which)
 		{
 			foreach (var co in s_coroutines) if (which(co)) co.m_done = true;
-		}
-
-		static void RunInvokes()
-		{
-			foreach (var inv in s_invokes.ToArray())
-			{
-				if (inv.owner.m_destroyed) { s_invokes.Remove(inv); continue; }
-				if (Time.time + 1e-5f < inv.at) continue;
-				if (inv.repeat > 0f) inv.at += inv.repeat; else s_invokes.Remove(inv);
-				if (FindMessage(inv.owner.GetType(), inv.method, false) == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
-				else Send(inv.owner, inv.method, null, false);
-			}
 		}
 
 		// ---------- destroy ----------
@@ -369,7 +353,6 @@ namespace UnityEngine
 			{
 				mb.m_onEnabled = false;
 				StopCoroutines(co => co.m_owner == mb);
-				s_invokes.RemoveAll(i => i.owner == (object)mb);
 			}
 		}
 
@@ -384,21 +367,6 @@ namespace UnityEngine
 				foreach (var c in g.m_comps) if (!c.m_destroyed && type.IsInstanceOfType(c)) list.Add(c);
 			}
 			return list;
-		}
-
-		internal static GameObject FindGameObject(string path)
-		{
-			bool rooted = path.StartsWith("/");
-			var parts = path.Trim('/').Split('/');
-			foreach (var g in s_objects)
-			{
-				if (g.m_destroyed || g.m_name != parts[parts.Length - 1] || !g.activeInHierarchy) continue;
-				Transform t = g.m_transform;
-				bool ok = true;
-				for (int i = parts.Length - 2; i >= 0 && ok; i--) { t = t.m_parent; ok = t != null && t.m_go.m_name == parts[i]; }
-				if (ok && (!rooted || t.m_parent == null)) return g;
-			}
-			return null;
 		}
 
 		internal static List<T> Collect<T>(GameObject go, bool children, bool includeInactive, bool all, Type type = null)
@@ -541,7 +509,7 @@ namespace UnityEngine
 		static void LoadLevelNow(string name)
 		{
 			foreach (var g in RootObjects()) if (!g.m_dontDestroy && !g.m_destroyed) DestroyNow(g, true);
-			s_pendingDestroy.Clear(); s_delayedDestroy.RemoveAll(d => d.obj.m_destroyed);
+			s_pendingDestroy.RemoveAll(o => o.m_destroyed); s_delayedDestroy.RemoveAll(d => d.obj.m_destroyed);
 			Application.s_loadedLevelName = name;
 			Application.s_loadedLevel = s_sceneOrder.IndexOf(name);
 			Time.s_levelLoadTime = Time.time;

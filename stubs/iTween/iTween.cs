@@ -55,12 +55,6 @@ public class iTween : MonoBehaviour
 		Launch( target, args, "scale" );
 	}
 
-	public static void Stop( GameObject target )
-	{
-		if ( target == null ) return;
-		foreach ( iTween it in target.GetComponents<iTween>() ) if ( !it.mDone ) it.Kill();
-	}
-
 	public static void Stop( GameObject target, string type )
 	{
 		if ( target == null ) return;
