@@ -170,6 +170,8 @@ public static class Game
             UIButton btn = NGUITools.FindInParents<UIButton>(lbl.transform);
             UIToggle tgl = NGUITools.FindInParents<UIToggle>(lbl.transform);
             string t = tgl != null && tgl.value ? "[x] " + lbl.text : lbl.text;
+            Component w = btn != null ? (Component)btn : tgl;
+            if (w != null && w.name != lbl.text) t += " <" + w.name + ">";
             texts.Add(btn != null && !btn.isEnabled ? t + " (off)" : t);
         }
         if (kind == "" && texts.Count == 0) return;

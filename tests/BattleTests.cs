@@ -32,7 +32,7 @@ public class BattleTests : GameTest
 	public void StageListStartsABattleThatIsFoughtByTouchAndAutoThenWonAndLooted()
 	{
 		string s = EnterStage(0);
-		Assert.Contains("panel pnl_stage_list: Chapter 1 |", s);
+		Assert.Contains("panel pnl_stage_list: Chapter 1 <sitem_stage_list_0> |", s);
 		Assert.DoesNotContain("Chapter 2", s);
 		s = Run("show");
 		Assert.Contains("panel pnl_stage_battle: btn_go_pause_game | tbtn_auto | 1", s);
@@ -82,7 +82,7 @@ public class BattleTests : GameTest
 		player.m_n_hp = 1;
 		use(ITEM_ID.Consume_Heart);
 		Assert.Equal(1 + 866 * (30 + lv) / 100, player.m_n_hp);
-		Assert.Contains("Items | 1 (off) | ", Run("show"));
+		Assert.Contains("Items | 1 <btn_consume_item_Consume_Heart> (off) | ", Run("show"));
 		use(ITEM_ID.Consume_Heart);
 		Assert.Equal(1, m_ga.GetOwnClassItemValue(ITEM_ID.Consume_Heart));
 

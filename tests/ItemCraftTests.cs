@@ -18,7 +18,7 @@ public class ItemCraftTests : GameTest
 		// level 9 -> 10 is a rarity up for 12 bluestars, 10 -> 11 a level up for 1,524 gold
 		Run("tap tbtn_equip_item");
 		Run("tap sitem_equip_item_0");
-		Assert.Contains("btn_upgrade | 12 | ", Run("show"));
+		Assert.Contains("btn_upgrade | 12 <btn_upgrade> | ", Run("show"));
 		app.AddOwnClassItemValue(ITEM_ID.Wealth_Bluestar, 12);
 		Run("tap btn_upgrade");
 		Assert.Equal(10, app.GetOwnObjectItemLevel(sword));

@@ -14,7 +14,7 @@ public class LobbyTests : GameTest
 		app.AddOwnClassItemValue(ITEM_ID.Wealth_Gold, 500);
 		Run("tap pnl_lobby_common_left_top/btn_home");
 		string home = Run("show");
-		Assert.Contains("Level Up | 1 | 86 + [C8FF2F]10[-] | 16 | 866 | 2 | 2 | 396", home);
+		Assert.Contains("Level Up <btn_levelup> | 1 | 86 + [C8FF2F]10[-] | 16 | 866 | 2 | 2 | 396", home);
 		Assert.Contains("Sword", home);
 
 		Run("tap btn_levelup");
@@ -45,7 +45,7 @@ public class LobbyTests : GameTest
 		GlobalApp app = Find<GlobalApp>();
 		app.userLevel = 9;
 		Run("tap pnl_lobby_common_left_top/btn_home");
-		Assert.Contains("Rarity Up | 9 | ", Run("show"));
+		Assert.Contains("Rarity Up <btn_rarityup> | 9 | ", Run("show"));
 		Run("tap btn_rarityup");
 		Assert.Contains("Not enough bluestars", Run("show"));
 		Run("tap btn_dlg_no");
@@ -98,7 +98,7 @@ public class LobbyTests : GameTest
 		Assert.Contains("panel pnl_lobby_home", Run("show"));
 
 		Run("tap btn_item");
-		Assert.Contains("Equipment | Quest Items", Run("show"));
+		Assert.Contains("Equipment <tbtn_equip_item> | Quest Items <tbtn_quest_item>", Run("show"));
 		NoErrors();
 	}
 }

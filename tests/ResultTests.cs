@@ -28,7 +28,7 @@ public class ResultTests : GameTest
 		GlobalApp ga = EnterStage();
 		var fsm = Find<FieldCharacterMgr>().m_player.GetComponent<NodeCanvas.StateMachines.FSMOwner>();
 		Run("tap btn_go_pause_game");
-		Assert.Contains("panel pnl_pause_game: Resume | Quit Stage | Quit Game", Run("show"));
+		Assert.Contains("panel pnl_pause_game: Resume <btn_resumegame> | Quit Stage <btn_quitstage> | Quit Game <btn_quitgame>", Run("show"));
 		Assert.False(fsm.isRunning);
 		Run("tap btn_resumegame");
 		Assert.Contains("panel pnl_stage_battle", Run("show"));
@@ -66,7 +66,7 @@ public class ResultTests : GameTest
 		Assert.Equal(gold + reward, ga.GetOwnClassItemValue(ITEM_ID.Wealth_Gold));
 		Assert.Equal(reward, ga.userBestRewardGold);
 		Assert.Contains("| BEST | " + reward + " | CURRENT | 0 | TOTAL | " + (gold + reward).ToString("n0") + " | Defeat", s);
-		Assert.Contains("btn_home | btn_facebook | 100 |", s);
+		Assert.Contains("btn_home | btn_facebook | 100 <btn_facebook> |", s);
 
 		AndroidSocialGate.shared.Clear();
 		Run("tap btn_facebook");

@@ -24,7 +24,7 @@ public class StartTests : GameTest
 		Assert.Contains("먼 옛날", Run("show"));
 		Run("tap btn_home");
 		string intro = Run("show");
-		Assert.Contains("프롤로그 | 게임 데이터 초기화", intro);
+		Assert.Contains("프롤로그 <btn_prologue> | 게임 데이터 초기화 <btn_initgame>", intro);
 		Assert.DoesNotContain("Prologue", intro);
 		NoErrors();
 	}
@@ -59,7 +59,7 @@ public class StartTests : GameTest
 		Run("tap btn_settings");
 		Run("wait 1");
 		Run("tap cbtn_sound");
-		Assert.Contains("| Sound |", Run("show"));
+		Assert.Contains("| Sound <cbtn_sound> |", Run("show"));
 
 		Boot();
 		Run("tap btn_play");
@@ -71,7 +71,7 @@ public class StartTests : GameTest
 		Run("tap btn_settings");
 		Run("wait 1");
 		s = Run("show");
-		Assert.Contains("| Sound |", s);
+		Assert.Contains("| Sound <cbtn_sound> |", s);
 		Assert.Contains("[x] Music", s);
 		Assert.False(Find<GlobalApp>().efxAudioOn);
 		NoErrors();

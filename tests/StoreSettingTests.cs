@@ -35,7 +35,7 @@ public class StoreSettingTests : GameTest
 		sm.PlayBgm("snd_bgm_battle");
 		AndroidNotificationManager.ScheduleLocalNotification("title", "msg", 60);
 		Run("tap btn_settings");
-		Assert.Contains("[x] Sound | [x] Music | [x] Push Notices", Run("show"));
+		Assert.Contains("[x] Sound <cbtn_sound> | [x] Music <cbtn_bgm> | [x] Push Notices <cbtn_pushnotification>", Run("show"));
 
 		Run("tap sld_efx_vol set_value 0.25");
 		Run("tap sld_bgm_vol set_value 0.5");
