@@ -92,7 +92,8 @@ public static class Prefabs
         Action<GameObject> build = null;
         if (name.StartsWith("cha_")) build = Character;
         else if (name.StartsWith("map_")) build = Map;
-        else if (name.StartsWith("skill_") || name.StartsWith("eff_") || name.StartsWith("projectile_") || name.StartsWith("item_")) build = go => { };
+        else if (name.StartsWith("skill_")) build = Skill;
+        else if (name.StartsWith("eff_") || name.StartsWith("projectile_") || name.StartsWith("item_")) build = go => { };
         if (build == null)
             return null;
         return Prefab(name, build);
@@ -118,6 +119,16 @@ public static class Prefabs
         Node(go, "shadow", typeof(MeshRenderer));
         Node(go, "tag_hud_char_info").transform.localPosition = new Vector3(0f, 2.2f, 0f);
         Node(go, "tag_hud_text").transform.localPosition = new Vector3(0f, 2.5f, 0f);
+    }
+
+    /// <summary>A skill emitter carries the skill its name asks for; any other name is an area skill.</summary>
+    static void Skill(GameObject go)
+    {
+        if (go.name.StartsWith("skill_melee_attack"))
+            go.AddComponent<SkillMeleeAttack>().m_n_ap_ratio = go.name.EndsWith("_heavy") ? 150 : 100;
+        else if (go.name.StartsWith("skill_projectile")) go.AddComponent<SkillProjectile>();
+        else if (go.name.StartsWith("skill_heal")) go.AddComponent<SkillHeal>();
+        else go.AddComponent<SkillBase>();
     }
 
     /// <summary>A field map: two spawn point groups of three player and four enemy points.</summary>

@@ -9,20 +9,6 @@ public class SkillMgr : SingleTon<SkillMgr>
     {
         GameObject go = GameObjectPoolMgr.inst.Spawn(prf_name, Vector3.zero, Quaternion.identity, tf_parent);
         go.name = prf_name;
-
-        // A placeholder emitter without a skill gets the class its name asks for; any other name is
-        // an area skill.
-        if (go.GetComponent<SkillBase>() == null)
-        {
-            if (prf_name.StartsWith("skill_melee_attack"))
-                go.AddComponent<SkillMeleeAttack>();
-            else if (prf_name.StartsWith("skill_projectile"))
-                go.AddComponent<SkillProjectile>();
-            else if (prf_name.StartsWith("skill_heal"))
-                go.AddComponent<SkillHeal>();
-            else
-                go.AddComponent<SkillBase>();
-        }
         return go;
     }
 
