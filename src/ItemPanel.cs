@@ -118,8 +118,8 @@ public class ItemPanel : PanelBase
 
 		updateBtnLocale();
 
-		// Reapplies the focused tab after the branch above. Coming from a panel other than
-		// MainPanel, this can show a view whose button stayed hidden when m_focus_tab is not
+		// Reapplies the focused tab after the branch above. Pushed over another panel, this can
+		// show a view whose button stayed hidden when m_focus_tab is not
 		// consume.
 		ShowTabViewFromFocusedTab();
 		updateBtnLocale();

@@ -97,8 +97,9 @@ public class LobbyTests : GameTest
 		gm.OnBtnBack();
 		Assert.Contains("panel pnl_lobby_home", Run("show"));
 
+		gm.SetItemPanelFirstTab(ITEM_PANEL_TAB.equip);
 		Run("tap btn_item");
-		Assert.Contains("Equipment <tbtn_equip_item> | Quest Items <tbtn_quest_item>", Run("show"));
+		Assert.Contains("Consumables <tbtn_consume_item> | [x] Equipment <tbtn_equip_item> | Quest Items <tbtn_quest_item>", Run("show"));
 		NoErrors();
 	}
 }
