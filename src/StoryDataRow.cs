@@ -1,5 +1,4 @@
 public class StoryDataRow
 {
     public int n_id;
-    public string desc_locale;
 }
