@@ -236,10 +236,7 @@ public static class Gui
         sp.m_btn_restore_purchase = Find(main, "btn_restorepurchase");
         sp.m_tbtn_efx_on = Toggle(main, "cbtn_sound", sp, "OnBtnEfxAudio");
         sp.m_tbtn_bgm_on = Toggle(main, "cbtn_bgm", sp, "OnBtnBgmAudio");
-        // Push notices are on by default (LocalSaveData), so the scene's toggle starts checked.
-        UIToggle push = Toggle(main, "cbtn_pushnotification", null, null);
-        push.value = true;
-        EventDelegate.Add(push.onChange, new EventDelegate(sp, "OnBtnPushNoti"));
+        sp.m_tbtn_push_on = Toggle(main, "cbtn_pushnotification", sp, "OnBtnPushNoti");
         sp.m_sld_efx_vol = Node(main, "sld_efx_vol", typeof(UISlider)).GetComponent<UISlider>();
         EventDelegate.Add(sp.m_sld_efx_vol.onChange, new EventDelegate(sp, "OnChangeEfxVolume"));
         sp.m_sld_bgm_vol = Node(main, "sld_bgm_vol", typeof(UISlider)).GetComponent<UISlider>();

@@ -101,7 +101,7 @@ public class ActionRewardPanel : PanelBase
 		if( m_artype == ActionRewardType.Review )
 		{
 			// A review only sets its flag and opens the page; no reward is credited. The Facebook
-			// and Twitter branches credit m_item_value after a one-second delay.
+			// and Twitter branches credit m_item_value once, after a one-second delay.
 			SingleTon<PlatformMgr>.inst.GotoRatePage();
 			SingleTon<GlobalApp>.inst.rewardedFirstRate = true;
 			SingleTon<GuiMgr>.inst.GotoPanel( GuiMgr.GAME_PANEL_TYPE.LobbyHome );
@@ -109,16 +109,18 @@ public class ActionRewardPanel : PanelBase
 		else if( m_artype == ActionRewardType.FacebookLike )
 		{
 			SingleTon<PlatformMgr>.inst.GotoFacebookLikePage();
-			SingleTon<GlobalApp>.inst.rewardedFacebookLike = true;
 			SingleTon<GuiMgr>.inst.GotoPanel( GuiMgr.GAME_PANEL_TYPE.LobbyHome );
-			SingleTon<GuiMgr>.inst.UpdateAndNoticeReward( m_item_id, m_item_value);
+			if( !SingleTon<GlobalApp>.inst.rewardedFacebookLike )
+				SingleTon<GuiMgr>.inst.UpdateAndNoticeReward( m_item_id, m_item_value);
+			SingleTon<GlobalApp>.inst.rewardedFacebookLike = true;
 		}
 		else if( m_artype == ActionRewardType.TwitterFollow )
 		{
 			SingleTon<PlatformMgr>.inst.GotoTwitterFollow();
-			SingleTon<GlobalApp>.inst.rewardedTwitterFollow = true;
 			SingleTon<GuiMgr>.inst.GotoPanel( GuiMgr.GAME_PANEL_TYPE.LobbyHome );
-			SingleTon<GuiMgr>.inst.UpdateAndNoticeReward( m_item_id, m_item_value);
+			if( !SingleTon<GlobalApp>.inst.rewardedTwitterFollow )
+				SingleTon<GuiMgr>.inst.UpdateAndNoticeReward( m_item_id, m_item_value);
+			SingleTon<GlobalApp>.inst.rewardedTwitterFollow = true;
 		}
 
 	}

@@ -25,8 +25,7 @@ public class HeroPanel : PanelBase
 
     public void OnBtnHome()
     {
-        // Returns to the field map, unlike the gallery's Home, which shows the hero map.
-        SingleTon<MapMgr>.inst.ShowMap(MapMgr.MAP_TYPE.FieldMap);
+        SingleTon<MapMgr>.inst.ShowMap(MapMgr.MAP_TYPE.HeroMap);
         SingleTon<GuiMgr>.inst.GotoPanel(GuiMgr.GAME_PANEL_TYPE.LobbyHome);
     }
 

@@ -26,6 +26,7 @@ public class SettingPanel : PanelBase
 
     public UIToggle m_tbtn_efx_on;
     public UIToggle m_tbtn_bgm_on;
+    public UIToggle m_tbtn_push_on;
 
     public UISlider m_sld_efx_vol;
     public UISlider m_sld_bgm_vol;
@@ -58,6 +59,7 @@ public class SettingPanel : PanelBase
         // the same values, so the round trip leaves the stored settings unchanged.
         m_tbtn_efx_on.value = SingleTon<GlobalApp>.inst.efxAudioOn;
         m_tbtn_bgm_on.value = SingleTon<GlobalApp>.inst.bgmAudioOn;
+        m_tbtn_push_on.value = SingleTon<GlobalApp>.inst.localPushNoti;
         m_sld_efx_vol.value = SingleTon<GlobalApp>.inst.efxAudioVol;
         m_sld_bgm_vol.value = SingleTon<GlobalApp>.inst.bgmAudioVol;
 

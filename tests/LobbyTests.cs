@@ -73,6 +73,10 @@ public class LobbyTests : GameTest
 
 		Run("tap btn_hero");
 		Assert.Contains("panel pnl_hero", Run("show"));
+		Run("tap btn_hero_home");
+		string s = Run("show");
+		Assert.Contains("panel pnl_lobby_home", s);
+		Assert.DoesNotContain("pnl_hero", s);
 		NoErrors();
 	}
 

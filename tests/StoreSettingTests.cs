@@ -26,6 +26,15 @@ public class StoreSettingTests : GameTest
 		NoErrors();
 	}
 
+	string RestartToSettings()
+	{
+		Boot();
+		Run("tap btn_play");
+		Run("wait 4");
+		Run("tap btn_settings");
+		return Run("show");
+	}
+
 	[Fact]
 	public void SettingsReachSoundMgrPushNoticesBillingAndLocale()
 	{
@@ -51,6 +60,10 @@ public class StoreSettingTests : GameTest
 		Run("tap cbtn_pushnotification");
 		Assert.False(app.localPushNoti);
 		Assert.Empty(AndroidNotificationManager.scheduled);
+		// the toggles come back as saved after a restart, the push toggle too
+		Assert.Contains("| Sound <cbtn_sound> | Music <cbtn_bgm> | Push Notices <cbtn_pushnotification>", RestartToSettings());
+		Run("tap cbtn_pushnotification");
+		Assert.Contains("| Sound <cbtn_sound> | Music <cbtn_bgm> | [x] Push Notices <cbtn_pushnotification>", RestartToSettings());
 
 		Run("wait 2");
 		Run("tap btn_restorepurchase");
@@ -92,9 +105,25 @@ public class StoreSettingTests : GameTest
 		Run("tap btn_ok");
 		Run("wait 1.5");
 		Assert.True(app.rewardedFacebookLike && app.rewardedTwitterFollow);
-		Assert.Equal(new[] { "market://details?id=com.company.app", "https://www.facebook.com/", "https://twitter.com/" }, Engine.OpenedUrls.ToArray());
-		int bluestar = id == ITEM_ID.Wealth_Bluestar ? before + va.m_item_value : 0;
-		Assert.Equal(bluestar + 20, app.GetOwnClassItemValue(ITEM_ID.Wealth_Bluestar));
+		int bluestar = (id == ITEM_ID.Wealth_Bluestar ? before + va.m_item_value : 0) + 20;
+		Assert.Equal(bluestar, app.GetOwnClassItemValue(ITEM_ID.Wealth_Bluestar));
+
+		// a second like or follow, in this run or after a restart, opens the page and pays nothing
+		Run("tap btn_like");
+		Run("tap btn_ok");
+		Run("wait 1.5");
+		Assert.Equal(bluestar, app.GetOwnClassItemValue(ITEM_ID.Wealth_Bluestar));
+		Assert.Equal(new[] { "market://details?id=com.company.app", "https://www.facebook.com/", "https://twitter.com/", "https://www.facebook.com/" }, Engine.OpenedUrls.ToArray());
+		NoErrors();
+		Boot();
+		Run("tap btn_play");
+		Run("wait 4");
+		Run("tap btn_follow");
+		Run("tap btn_ok");
+		Run("wait 1.5");
+		Assert.DoesNotContain("bluestars", Run("show"));
+		Assert.Equal(bluestar, Find<GlobalApp>().GetOwnClassItemValue(ITEM_ID.Wealth_Bluestar));
+		Assert.Equal(new[] { "https://twitter.com/" }, Engine.OpenedUrls.ToArray());
 		NoErrors();
 	}
 }
