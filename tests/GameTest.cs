@@ -33,6 +33,14 @@ public abstract class GameTest : IDisposable
 		Run("wait 4");
 	}
 
+	/// <summary>Boots again on the same save, past the prologue, and plays from the intro into the lobby.</summary>
+	protected void RestartToLobby()
+	{
+		Boot();
+		Run("tap btn_play");
+		Run("wait 4");
+	}
+
 	protected static string Run(string command)
 	{
 		return Game.Run(command);

@@ -30,9 +30,7 @@ public class LobbyTests : GameTest
 		Run("tap btn_dlg_store");
 		Assert.Contains("panel pnl_store: [x] tbtn_diamond", Run("show"));
 
-		Boot();
-		Run("tap btn_play");
-		Run("wait 4");
+		RestartToLobby();
 		Assert.DoesNotContain("welcome gift", Run("show"));
 		Assert.Equal(55, Find<GlobalApp>().GetOwnClassItemValue(ITEM_ID.Wealth_Diamond));
 		NoErrors();

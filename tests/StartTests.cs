@@ -61,9 +61,7 @@ public class StartTests : GameTest
 		Run("tap cbtn_sound");
 		Assert.Contains("| Sound <cbtn_sound> |", Run("show"));
 
-		Boot();
-		Run("tap btn_play");
-		Run("wait 4");
+		RestartToLobby();
 		string s = Run("show");
 		Assert.Contains("gold | 1,234", s);
 		Assert.Contains("diamond | 55", s);

@@ -28,9 +28,7 @@ public class StoreSettingTests : GameTest
 
 	string RestartToSettings()
 	{
-		Boot();
-		Run("tap btn_play");
-		Run("wait 4");
+		RestartToLobby();
 		Run("tap btn_settings");
 		return Run("show");
 	}
@@ -115,9 +113,7 @@ public class StoreSettingTests : GameTest
 		Assert.Equal(bluestar, app.GetOwnClassItemValue(ITEM_ID.Wealth_Bluestar));
 		Assert.Equal(new[] { "market://details?id=com.company.app", "https://www.facebook.com/", "https://twitter.com/", "https://www.facebook.com/" }, Engine.OpenedUrls.ToArray());
 		NoErrors();
-		Boot();
-		Run("tap btn_play");
-		Run("wait 4");
+		RestartToLobby();
 		Run("tap btn_follow");
 		Run("tap btn_ok");
 		Run("wait 1.5");
