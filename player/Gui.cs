@@ -259,6 +259,8 @@ public static class Gui
         Label(credits, "dlg_credits/spr_credits/lbl_name", "spr_credits");
         Button(credits, "btn_back", sp, "OnBtnSettingMain");
         Fill(scp);
+        // the tab views as the inspector sets them
+        sp.m_tbv_main = main; sp.m_tbv_language = lang; sp.m_tbv_credits = credits;
         lang.SetActive(false);
         credits.SetActive(false);
     }

@@ -10,6 +10,7 @@ public class AlbumnCharacterMgr : SingleTon<AlbumnCharacterMgr> {
 		GameObject go_char = GameObjectPoolMgr.inst.Create( str_prf_name, Vector3.zero, Quaternion.identity, tf_parent, true );
 
 		go_char.SafeAddComponent< AlbumnCharacterSystem >();
+		m_l_actives.Add( go_char );
 		return go_char;
 	}
 

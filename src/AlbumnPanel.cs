@@ -38,10 +38,9 @@ public class AlbumnPanel : PanelBase {
     }
 
     void UnLoadAlbumnCharacters() {
-        // Only children named "cha_" are returned to the pool; items created in the load loop are
-        // renamed to the row name, so they survive this pass unless that name starts with "cha_".
+        // The items created in the load loop (renamed to the row name) are returned to the pool.
         foreach (Transform t in m_grd_albumn.transform) {
-            if (t.name.StartsWith("cha_")) {
+            if (t.GetComponent<AlbumnScrollItem>() != null) {
                 SingleTon<GameObjectPoolMgr>.inst.Destroy(t.gameObject);
             }
         }

@@ -27,15 +27,16 @@ public class BtnConsumeItem : MonoBehaviour
 	{			
 		string script_name = SingleTon<DbMgr>.inst.GetConsumeItemUseHandleScriptName( item_id );
 		// Adds the handler component named in the DB for this item and wires its
-		// OnBtnConsumeItemDown to the button's click. Each call to Open adds another component and
-		// another click delegate.
+		// OnBtnConsumeItemDown to the button's click, in place of the handler of an earlier Open.
+		ConsumeItemUseHandleBase cuh_old = gameObject.GetComponent<ConsumeItemUseHandleBase>();
+		if( cuh_old != null ) Destroy( cuh_old );
 		ConsumeItemUseHandleBase cuh = (ConsumeItemUseHandleBase)gameObject.AddComponent(script_name);
 		EventDelegate ed_on_force_down = new EventDelegate();
 		ed_on_force_down.target = cuh;
 		ed_on_force_down.methodName = "OnBtnConsumeItemDown";		
 
 		UIButton ub = gameObject.GetComponent<UIButton>();
-		EventDelegate.Add( ub.onClick, ed_on_force_down );		
+		EventDelegate.Set( ub.onClick, ed_on_force_down );		
 	}
 
 	void UpdateItemValue(int n_value)
@@ -61,13 +62,14 @@ public class BtnConsumeItem : MonoBehaviour
         UIButton ub = NGUITools.FindInParents<UIButton>( lbl_cnt.transform );
         CooldownBtn cb = NGUITools.FindInParents<CooldownBtn>( lbl_cnt.transform );		
 				
-		// Stays enabled while the item count is above zero and no cooldown is running. Otherwise
-		// the item is removed from its slot and the button goes back to the pool right away.
+		// Stays enabled while the item count is above zero and no cooldown is running; a running
+		// cooldown enables it when it ends. At zero the item is removed from its slot and the
+		// button goes back to the pool right away.
 		if( n > 0 && cb.m_b_ing == false)
 		{
 			ub.isEnabled = true;
 		}
-		else
+		else if( n <= 0 )
 		{					
 			SingleTon<GlobalApp>.inst.DelConsumeItemOnSlot( m_item_id );
 			SingleTon<GameObjectPoolMgr>.inst.Destroy( gameObject, 0 );			

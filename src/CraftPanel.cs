@@ -280,7 +280,9 @@ public class CraftPanel : PanelBase {
     {
         foreach (Transform t in m_grd_object_item.transform)
         {
-            // Uses plain Destroy, unlike other grids that return items to the pool.
+            // Uses plain Destroy, unlike other grids that return items to the pool. Hidden first, so
+            // the grid leaves it out of the layout until the end of the frame.
+            t.gameObject.SetActive(false);
             Destroy(t.gameObject);
         }
 

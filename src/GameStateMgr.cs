@@ -122,7 +122,8 @@ public class GameStateMgr : SingleTon< GameStateMgr >
 
         m_cur_state = gst_next_to_enter;
 
-        if( b_with_onenter )
+        // None has no state object to enter.
+        if( b_with_onenter && gsb_next_to_enter != null )
         {
             // in
             gsb_next_to_enter.OnEnter( gst_next_to_leave );
@@ -142,12 +143,12 @@ public class GameStateMgr : SingleTon< GameStateMgr >
             return;
         }
 
-        // Loops until the history is empty, so every entry below gst_home is also left. Only the
-        // step whose top equals gst_home runs OnEnter; the others switch with no enter.
-        while( m_state_history.Count > 0 )
+        // Steps back until gst_home is current (or only None is left). Only the step that enters
+        // gst_home runs OnEnter; the others switch with no enter.
+        while( m_cur_state != gst_home && m_state_history.Count > 1 )
         {
-            GAME_STATE_TYPE gst_top = m_state_history.Peek();
-            if( gst_top == gst_home )
+            GAME_STATE_TYPE gst_next = m_state_history.ToArray()[ 1 ];
+            if( gst_next == gst_home )
                 BackwardState();
             else
                 BackwardState( false );

@@ -108,6 +108,7 @@ public class ItemPanel : PanelBase
 		}
 		else
 		{
+			m_focus_tab = ITEM_PANEL_TAB.consume;
 			ShowTabBtn(ITEM_PANEL_TAB.consume);
 			ShowTabView(ITEM_PANEL_TAB.consume);
 		}
@@ -118,9 +119,8 @@ public class ItemPanel : PanelBase
 
 		updateBtnLocale();
 
-		// Reapplies the focused tab after the branch above. Pushed over another panel, this can
-		// show a view whose button stayed hidden when m_focus_tab is not
-		// consume.
+		// Reapplies the focused tab after the branch above; pushed over another panel, that is the
+		// consume tab.
 		ShowTabViewFromFocusedTab();
 		updateBtnLocale();
 	}
@@ -249,6 +249,7 @@ public class ItemPanel : PanelBase
 	{
 		foreach(Transform sitemTf in m_grd_consume.transform)
 		{
+			sitemTf.gameObject.SetActive(false);
 			Destroy(sitemTf.gameObject);
 		}
 	}
@@ -257,6 +258,7 @@ public class ItemPanel : PanelBase
 	{
 		foreach(Transform sitemTf in m_grd_equip.transform)
 		{
+			sitemTf.gameObject.SetActive(false);
 			Destroy(sitemTf.gameObject);
 		}
 	}
@@ -265,6 +267,7 @@ public class ItemPanel : PanelBase
 	{
 		foreach(Transform sitemTf in m_grd_quest.transform)
 		{
+			sitemTf.gameObject.SetActive(false);
 			Destroy(sitemTf.gameObject);
 		}
 	}

@@ -26,8 +26,8 @@ public class MapPrefabInfo : MonoBehaviour
     public List<Transform> m_l_ptgroup_transforms = new List<Transform>();
 
     /// <summary>
-    /// Groups are registered and all hidden before one is chosen at random. m_n_ptgroup_idx stays 0
-    /// whichever group is chosen.
+    /// Groups are registered and all hidden before one is chosen at random; m_n_ptgroup_idx is set
+    /// to the chosen group.
     /// </summary>
     private void Awake()
     {
@@ -38,6 +38,7 @@ public class MapPrefabInfo : MonoBehaviour
         RegisterPtGroups(m_tf_meta);
         HideAllPtGroups();
         m_tf_pt_group = ChoosePtGroup(m_tf_meta);
+        m_n_ptgroup_idx = m_l_ptgroup_transforms.IndexOf(m_tf_pt_group);
         SetSpawnPts(m_tf_pt_group);
     }
 

@@ -41,12 +41,12 @@ public class SettingPanel : PanelBase
         // Cleared first so a repeated Awake never registers the same tab view twice, which would
         // leave HideAllTabViews with duplicate entries.
         m_l_tab_views.Clear();
-        // Views assigned in the inspector are kept; only missing ones are looked up by name, so
-        // the names must match the child objects or FindRecursively's result is dereferenced as
-        // null.
-        if (m_tbv_main == null) { m_tbv_main = RegisterTabView("tbv_setting_main"); }
-        if (m_tbv_language == null) { m_tbv_language = RegisterTabView("tbv_setting_language"); }
-        if (m_tbv_credits == null) { m_tbv_credits = RegisterTabView("tbv_setting_credits"); }
+        // Views assigned in the inspector are kept and registered; only missing ones are looked up
+        // by name, so the names must match the child objects or FindRecursively's result is
+        // dereferenced as null.
+        if (m_tbv_main == null) { m_tbv_main = RegisterTabView("tbv_setting_main"); } else { m_l_tab_views.Add(m_tbv_main); }
+        if (m_tbv_language == null) { m_tbv_language = RegisterTabView("tbv_setting_language"); } else { m_l_tab_views.Add(m_tbv_language); }
+        if (m_tbv_credits == null) { m_tbv_credits = RegisterTabView("tbv_setting_credits"); } else { m_l_tab_views.Add(m_tbv_credits); }
     }
 
     void OnEnable()
@@ -88,8 +88,7 @@ public class SettingPanel : PanelBase
         else if (svt == SETTING_VIEW_TYPE.Credits) { m_tbv_credits.SetActive(true); }
     }
     /// <summary>
-    /// Only views registered through RegisterTabView are hidden; views assigned in the inspector
-    /// before Awake are not in the list.
+    /// Hides the views registered in Awake.
     /// </summary>
     void HideAllTabViews()
     {

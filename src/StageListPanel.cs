@@ -20,8 +20,8 @@ public class StageListPanel : PanelBase
         //grd에서 tab view를 선택할 때, UIGrid를 반환해서 출력할 떄, scrollView를 reposition해줘야. 한방에 동일한 위치에 출력된다.
         //[[[아니면 적절하다고 생각하는 값을 UIGrid에 전달해줄 것.]]]        
         InitStageListTabGridData();
-        // Old entries are destroyed first; Destroy is deferred to the end of the frame, so the
-        // grid still holds them while new ones are added.
+        // Old entries are hidden and destroyed first; Destroy is deferred to the end of the frame,
+        // so the grid still holds them, hidden, while new ones are added.
         LoadStageListTabGridData();
 
         CheckInventory();
@@ -53,6 +53,7 @@ public class StageListPanel : PanelBase
     {
         foreach (Transform tf in m_grd_stage_list.transform)
         {
+            tf.gameObject.SetActive(false);
             Destroy(tf.gameObject);
         }
     }

@@ -22,8 +22,10 @@ public class StageResultPanel : PanelBase
 
     void OnEnable()
     {
-        // Buttons stay disabled until OnStartTotalDirect, after the gold has been paid out.
-        EnableBtns(m_grp_btns.transform, false);        //모든 버튼들은 2 step부터.
+        // Buttons stay disabled until OnStartTotalDirect, after the gold has been paid out; a
+        // panel enabled again after the reveal, or outside a stage, keeps them as they are.
+        StageState ss = SingleTon<GameStateMgr>.inst.GetCurStateBase() as StageState;
+        if (ss != null && !ss.m_b_result_showed) EnableBtns(m_grp_btns.transform, false);        //모든 버튼들은 2 step부터.
         StartBeginDirect();
 
         UpdateShareReward();

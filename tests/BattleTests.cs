@@ -85,6 +85,9 @@ public class BattleTests : GameTest
 		Assert.Contains("Items | 1 <btn_consume_item_Consume_Heart> (off) | ", Run("show"));
 		use(ITEM_ID.Consume_Heart);
 		Assert.Equal(1, m_ga.GetOwnClassItemValue(ITEM_ID.Consume_Heart));
+		// one more picked up in the cooldown stays on its slot, still cooling down
+		give(ITEM_ID.Consume_Heart, 1);
+		Assert.Contains("Items | 2 <btn_consume_item_Consume_Heart> (off) | ", Run("show"));
 
 		foreach (int ratio in new[] { 300, 150 })
 		{
@@ -107,6 +110,11 @@ public class BattleTests : GameTest
 		use(ITEM_ID.Consume_Limeheart);
 		Assert.Equal(866, player.m_n_hp);
 
+		// a button opened again, as the pool hands it back, still takes one a tap
+		Object.FindObjectsOfType<BtnConsumeItem>().Single(b => b.m_item_id == ITEM_ID.Consume_Heart).Open(ITEM_ID.Consume_Heart, 2);
+		Run("wait 3.5");
+		use(ITEM_ID.Consume_Heart);
+		Assert.Equal(1, m_ga.GetOwnClassItemValue(ITEM_ID.Consume_Heart));
 		Run("wait 3.5");
 		use(ITEM_ID.Consume_Heart);
 		Assert.Equal(0, m_ga.GetOwnClassItemValue(ITEM_ID.Consume_Heart));

@@ -68,6 +68,11 @@ public class LobbyTests : GameTest
 		Assert.Equal(Find<DbMgr>().GetCharacterCnt(), Find<AlbumnPanel>().m_grd_albumn.transform.childCount);
 		Run("tap pnl_albumn/btn_home");
 		Assert.Contains("panel pnl_lobby_home", Run("show"));
+		// opened again, it lists each character once
+		Run("tap pnl_common_left_middle OnBtnAlbumn");
+		Run("wait 1");
+		Assert.Equal(Find<DbMgr>().GetCharacterCnt(), Find<AlbumnPanel>().m_grd_albumn.transform.childCount);
+		Run("tap pnl_albumn/btn_home");
 
 		Run("tap btn_hero");
 		Assert.Contains("panel pnl_hero", Run("show"));
@@ -85,16 +90,20 @@ public class LobbyTests : GameTest
 		GuiMgr gm = Find<GuiMgr>();
 		Run("tap btn_adventure");
 		Assert.Equal(GuiMgr.GAME_PANEL_TYPE.None, gm.PeekPrevPanel());
+		gm.SetItemPanelFirstTab(ITEM_PANEL_TAB.equip);
 		gm.PushPanel(GuiMgr.GAME_PANEL_TYPE.Item);
 		Assert.Equal(GuiMgr.GAME_PANEL_TYPE.StageList, gm.PeekPrevPanel());
 		string s = Run("show");
 		Assert.Contains("panel pnl_item: [x] Consumables", s);
 		Assert.DoesNotContain("Equipment", s);
 		Assert.DoesNotContain("pnl_stage_list", s);
+		Assert.False(Find<ItemPanel>().m_tbv_equip.activeSelf);
 
 		gm.OnBtnBack();
 		s = Run("show");
 		Assert.Contains("panel pnl_stage_list", s);
+		// shown again, its rows are laid out from the first cell
+		Assert.Equal(UnityEngine.Vector3.zero, Find<StageListScrollItem>().transform.localPosition);
 		Assert.DoesNotContain("pnl_item", s);
 		gm.OnBtnBack();
 		Assert.Contains("panel pnl_lobby_home", Run("show"));

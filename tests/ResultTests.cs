@@ -76,6 +76,9 @@ public class ResultTests : GameTest
 		Assert.Contains("facebook.katana", Assert.Single(AndroidSocialGate.shared));
 		Assert.Contains("You got 100 gold!", Run("show"));
 
+		// shown again, the screen can still be left and pays no second share
+		Find<GuiMgr>().GotoPanel(GuiMgr.GAME_PANEL_TYPE.StageResult);
+		Assert.Contains("btn_home | btn_facebook (off) |", Run("show"));
 		Run("tap btn_home");
 		Run("wait 2");
 		Assert.Contains("state: LobbyState", Run("show"));

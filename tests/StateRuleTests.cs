@@ -25,9 +25,22 @@ public class StateRuleTests : GameTest
 		Run("wait 1");
 		Assert.Contains("panel pnl_lobby_home", Run("show"));
 
+		// going back to a state lower in the history leaves the ones above it and enters it
+		gsm.ForwardState(GAME_STATE_TYPE.StoryBeginState);
+		gsm.ForwardState(GAME_STATE_TYPE.StoryEndState);
+		gsm.GotoBackState(GAME_STATE_TYPE.LobbyState);
+		Assert.Equal(GAME_STATE_TYPE.LobbyState, gsm.CurState);
+		Assert.Equal(new[] { GAME_STATE_TYPE.LobbyState, GAME_STATE_TYPE.IntroState, GAME_STATE_TYPE.None }, gsm.m_state_history.ToArray());
+		Run("wait 1");
+		Assert.Contains("panel pnl_lobby_home", Run("show"));
+
 		gsm.BackwardState();
 		Assert.Equal(new[] { GAME_STATE_TYPE.IntroState, GAME_STATE_TYPE.None }, gsm.m_state_history.ToArray());
 		Assert.Contains("panel pnl_intro", Run("show"));
+		// back from the first state leaves it for None and gives input back
+		gsm.BackwardState();
+		Assert.Equal(GAME_STATE_TYPE.None, gsm.CurState);
+		Assert.True(Find<GlobalApp>().inputEnabled);
 		NoErrors();
 	}
 

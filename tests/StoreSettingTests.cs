@@ -68,6 +68,7 @@ public class StoreSettingTests : GameTest
 		Assert.Contains("There are no purchases to restore.", Run("show"));
 
 		Run("tap btn_language");
+		Assert.DoesNotContain("cbtn_sound", Run("show"));
 		Run("tap rbtn_kor");
 		Run("tap tbv_setting_language/btn_back");
 		Assert.Contains("설정", Run("show"));

@@ -33,7 +33,8 @@ namespace NodeCanvas.Actions
 
         protected override void OnExecute()
         {
-            // The action ends in the same frame it starts, so the tree never waits for the sound.
+            // The action ends in the same frame it starts, so the tree never waits for the sound,
+            // and the sound plays on after it.
             SingleTon<SoundMgr>.inst.PlaySound(audioPrefabName, 0f);
 
             EndAction();
@@ -41,7 +42,7 @@ namespace NodeCanvas.Actions
 
         protected override void OnUpdate() { }
 
-        protected override void OnStop() { SingleTon<SoundMgr>.inst.StopSound(audioPrefabName); }
+        protected override void OnStop() { }
 
         protected override void OnPause()
         {
