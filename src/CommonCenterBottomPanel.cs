@@ -212,8 +212,8 @@ public class CommonCenterBottomPanel : PanelBase {
             on_click.methodName = "OnBtnEquipItemWearOff";
             on_click.parameters[0].value = item.uid;
             on_click.parameters[0].expectedType = typeof(string);
-            // Add appends, so a pooled button would keep any earlier handler too.
-            EventDelegate.Add(btn.onClick, on_click);
+            // Set replaces any earlier handler of a pooled button.
+            EventDelegate.Set(btn.onClick, on_click);
 
             UISprite icon = grp_icon.gameObject.GetComponent<UISprite>();
             icon.spriteName = SingleTon<DbMgr>.inst.GetIconItemSpriteName(item.item_id);

@@ -71,7 +71,7 @@ public class ItemScrollItem : MonoBehaviour
         // The named method receives the item id as its first argument.
         _eds.parameters[0].value = item_id;
         _eds.parameters[0].expectedType = typeof(ITEM_ID);
-        EventDelegate.Add(btn.onClick, _eds);
+        EventDelegate.Set(btn.onClick, _eds);
     }
 
     void UpdateObjectItemHandler(UIButton btn, string str_func_name, CommonCenterBottomPanel ccbp, string item_uid)
@@ -81,7 +81,7 @@ public class ItemScrollItem : MonoBehaviour
         _eds.methodName = str_func_name;
         _eds.parameters[0].value = item_uid;
         _eds.parameters[0].expectedType = typeof(string);
-        EventDelegate.Add(btn.onClick, _eds);
+        EventDelegate.Set(btn.onClick, _eds);
     }
 
     public void UpdateItemValue(int n_value)
