@@ -44,9 +44,9 @@ public class SettingPanel : PanelBase
         // Views assigned in the inspector are kept and registered; only missing ones are looked up
         // by name, so the names must match the child objects or FindRecursively's result is
         // dereferenced as null.
-        if (m_tbv_main == null) { m_tbv_main = RegisterTabView("tbv_setting_main"); } else { m_l_tab_views.Add(m_tbv_main); }
-        if (m_tbv_language == null) { m_tbv_language = RegisterTabView("tbv_setting_language"); } else { m_l_tab_views.Add(m_tbv_language); }
-        if (m_tbv_credits == null) { m_tbv_credits = RegisterTabView("tbv_setting_credits"); } else { m_l_tab_views.Add(m_tbv_credits); }
+        m_tbv_main = RegisterTabView(m_tbv_main, "tbv_setting_main");
+        m_tbv_language = RegisterTabView(m_tbv_language, "tbv_setting_language");
+        m_tbv_credits = RegisterTabView(m_tbv_credits, "tbv_setting_credits");
     }
 
     void OnEnable()
@@ -67,12 +67,12 @@ public class SettingPanel : PanelBase
     }
 
     /// <summary>
-    /// Finds a child view by name, adds it to the list HideAllTabViews walks, and returns it for
-    /// the matching field.
+    /// Finds a child view by name unless one is given, adds it to the list HideAllTabViews walks,
+    /// and returns it for the matching field.
     /// </summary>
-    GameObject RegisterTabView(string tbv_name)
+    GameObject RegisterTabView(GameObject tab_view, string tbv_name)
     {
-        GameObject tab_view = transform.FindRecursively(tbv_name).gameObject;
+        if (tab_view == null) { tab_view = transform.FindRecursively(tbv_name).gameObject; }
         m_l_tab_views.Add(tab_view);
         return tab_view;
     }

@@ -22,10 +22,6 @@ public class StageResultPanel : PanelBase
 
     void OnEnable()
     {
-        // Buttons stay disabled until OnStartTotalDirect, after the gold has been paid out; a
-        // panel enabled again after the reveal, or outside a stage, keeps them as they are.
-        StageState ss = SingleTon<GameStateMgr>.inst.GetCurStateBase() as StageState;
-        if (ss != null && !ss.m_b_result_showed) EnableBtns(m_grp_btns.transform, false);        //모든 버튼들은 2 step부터.
         StartBeginDirect();
 
         UpdateShareReward();
@@ -44,6 +40,10 @@ public class StageResultPanel : PanelBase
         // submit scores.
         if (ss.m_b_result_showed) { return; }     //한번만 보여지도록..
         ss.m_b_result_showed = true;
+
+        // Buttons stay disabled until OnStartTotalDirect, after the gold has been paid out; a
+        // panel enabled again after the reveal, or outside a stage, keeps them as they are.
+        EnableBtns(m_grp_btns.transform, false);        //모든 버튼들은 2 step부터.
 
         foreach (GameObject go in m_l_grp_dlgs)
         {
