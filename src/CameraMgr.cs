@@ -153,9 +153,9 @@ public class CameraMgr : SingleTon<CameraMgr> {
 		// A one-unit cube around the point is tested, so a point just outside the frustum can
 		// still count as inside.
 		Bounds b = new Bounds( v, Vector3.one );
-		Plane[] ta = GeometryUtility.CalculateFrustumPlanes( m_main_camera.camera );
+		Plane[] planes = GeometryUtility.CalculateFrustumPlanes( m_main_camera.camera );
 
-		if ( GeometryUtility.TestPlanesAABB( ta, b ) ) {
+		if ( GeometryUtility.TestPlanesAABB( planes, b ) ) {
 			return true;
 		}
 

@@ -734,13 +734,13 @@ public class DbMgr : SingleTon<DbMgr>
     public int GetItemStartLevel(ITEM_ID item_id)
     {
         int n_level = 1;
-        ItemDataRow tb_ItemDataTable = GetItemDataRow(item_id);
+        ItemDataRow item_data_row = GetItemDataRow(item_id);
 
-        if (tb_ItemDataTable.n_rarity > 1)
+        if (item_data_row.n_rarity > 1)
         {
             // Higher rarities start at the first level of their tier, so rarity 3 starts at level
             // 20. Rarity 0 and 1 start at level 1.
-            return (tb_ItemDataTable.n_rarity - 1) * 10;
+            return (item_data_row.n_rarity - 1) * 10;
         }
         return n_level;
     }
@@ -790,48 +790,48 @@ public class DbMgr : SingleTon<DbMgr>
 
     public string GetEquipItemNameDesc(ITEM_ID item_id, int n_item_lv)
     {
-        ItemDataRow tb_ItemDataTable = SingleTon<DbMgr>.inst.GetItemDataRow(item_id);
+        ItemDataRow item_data_row = SingleTon<DbMgr>.inst.GetItemDataRow(item_id);
 
-        string temp_name = SingleTon<LocaleMgr>.inst.Get(tb_ItemDataTable.name);
+        string temp_name = SingleTon<LocaleMgr>.inst.Get(item_data_row.name);
 
         return temp_name + "\n\n" + GetEquipItemDesc(item_id, n_item_lv);
     }
 
     public string GetEquipItemDesc(ITEM_ID item_id, int n_item_lv)
     {
-        ItemDataRow tb_ItemDataTable = SingleTon<DbMgr>.inst.GetItemDataRow(item_id);
+        ItemDataRow item_data_row = SingleTon<DbMgr>.inst.GetItemDataRow(item_id);
         StringBuilder str_builder = new StringBuilder(SingleTon<LocaleMgr>.inst.Get("DESC_ITEM_EQUIP_CAPABILITY"));
 
         str_builder.Append("\n");
-        if (tb_ItemDataTable.n_ap > 0)
+        if (item_data_row.n_ap > 0)
         {
             str_builder.Append(SingleTon<LocaleMgr>.inst.Get("AP"));
-            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatAp(tb_ItemDataTable.n_ap, n_item_lv));
+            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatAp(item_data_row.n_ap, n_item_lv));
         }
-        if (tb_ItemDataTable.n_dp > 0)
+        if (item_data_row.n_dp > 0)
         {
             str_builder.Append(SingleTon<LocaleMgr>.inst.Get("DP"));
-            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatDp(tb_ItemDataTable.n_dp, n_item_lv));
+            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatDp(item_data_row.n_dp, n_item_lv));
         }
-        if (tb_ItemDataTable.n_hp > 0)
+        if (item_data_row.n_hp > 0)
         {
             str_builder.Append(SingleTon<LocaleMgr>.inst.Get("HP"));
-            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatHp(tb_ItemDataTable.n_hp, n_item_lv));
+            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatHp(item_data_row.n_hp, n_item_lv));
         }
-        if (tb_ItemDataTable.n_ms > 0)
+        if (item_data_row.n_ms > 0)
         {
             str_builder.Append(SingleTon<LocaleMgr>.inst.Get("MoveSpeed"));
-            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatMoveSpeed(tb_ItemDataTable.n_ms, n_item_lv));
+            str_builder.AppendFormat(": {0:0.00}\n", GetItemRelStatMoveSpeed(item_data_row.n_ms, n_item_lv));
         }
-        if (tb_ItemDataTable.n_cpr > 0)
+        if (item_data_row.n_cpr > 0)
         {
             str_builder.Append(SingleTon<LocaleMgr>.inst.Get("CriticalPowerRate"));
-            str_builder.AppendFormat(": {0:0.00}%\n", GetValueScaled(GetItemRelCriticalPowerRate(tb_ItemDataTable.n_cpr, n_item_lv)));
+            str_builder.AppendFormat(": {0:0.00}%\n", GetValueScaled(GetItemRelCriticalPowerRate(item_data_row.n_cpr, n_item_lv)));
         }
-        if (tb_ItemDataTable.n_avoidance_rate > 0)
+        if (item_data_row.n_avoidance_rate > 0)
         {
             str_builder.Append(SingleTon<LocaleMgr>.inst.Get("AvoidanceRate"));
-            str_builder.AppendFormat(": {0:0.00}%\n", GetValueScaled(GetItemRelAvoidanceRate(tb_ItemDataTable.n_avoidance_rate, n_item_lv)));
+            str_builder.AppendFormat(": {0:0.00}%\n", GetValueScaled(GetItemRelAvoidanceRate(item_data_row.n_avoidance_rate, n_item_lv)));
         }
 
         return str_builder.ToString();

@@ -429,13 +429,13 @@ public class FieldCharacterSystem : MonoBehaviour
             return;
         sm.isBossInspected = true;
 
-        var fsmPath = base.gameObject.GetComponent<NodeCanvas.StateMachines.FSMOwner>();
-        var go_chase_target = fsmPath.blackboard.GetDataValue<GameObject>("go_chase_target");
+        var fsmowners = base.gameObject.GetComponent<NodeCanvas.StateMachines.FSMOwner>();
+        var go_chase_target = fsmowners.blackboard.GetDataValue<GameObject>("go_chase_target");
         if (go_chase_target == null || GameObjectEx.IsCharacterAlive(go_chase_target) == false)
             return;
 
-        var cure_actor = go_chase_target.GetComponent<FieldCharacterSystem>();
-        if (cure_actor.charSide == CHAR_SIDE.Ally) {
+        var fcs_chase_target = go_chase_target.GetComponent<FieldCharacterSystem>();
+        if (fcs_chase_target.charSide == CHAR_SIDE.Ally) {
             StartCoroutine(CoStartBossCloseupDirect());
         }
     }
@@ -980,7 +980,7 @@ public class FieldCharacterSystem : MonoBehaviour
 
     public void AttackByUserTouch()
     {
-        var ms = _GetMeleeAttackSkillGameObject();
+        var ms = _GetMeleeAttackSkill();
         if (ms == null) {
             return;
         }
@@ -992,7 +992,7 @@ public class FieldCharacterSystem : MonoBehaviour
         ms.EmitByUserTouch();
     }
 
-    private SkillMeleeAttack _GetMeleeAttackSkillGameObject()
+    private SkillMeleeAttack _GetMeleeAttackSkill()
     {
         SkillMeleeAttack melee_attack = null;
         foreach (var each in m_l_skills) {

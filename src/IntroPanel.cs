@@ -13,14 +13,13 @@ public class IntroPanel : PanelBase
 
 
 	/// <summary>
-	/// Named for the title but holds the scale of the centre button group, captured once in Awake
-	/// so each enable can restore it.
+	/// The scale of the centre button group, captured once in Awake so each enable can restore it.
 	/// </summary>
-	private Vector3 m_v_title_origin_scale = Vector3.zero;
+	private Vector3 m_v_buttons_origin_scale = Vector3.zero;
 
 	private void Awake()
 	{
-		m_v_title_origin_scale = m_grp_center_middle_buttons.transform.localScale;
+		m_v_buttons_origin_scale = m_grp_center_middle_buttons.transform.localScale;
 	}
 
 	private void OnEnable()
@@ -60,7 +59,7 @@ public class IntroPanel : PanelBase
 		// Restore the full scale first: StartEndDirect leaves the group at zero, and ScaleFrom
 		// animates from zero back to the current scale, so without this a re-enabled panel would
 		// stay invisible.
-		m_grp_center_middle_buttons.transform.localScale = m_v_title_origin_scale;
+		m_grp_center_middle_buttons.transform.localScale = m_v_buttons_origin_scale;
 		iTween.ScaleFrom(
 			m_grp_center_middle_buttons,
 			iTween.Hash(

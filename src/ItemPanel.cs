@@ -147,18 +147,18 @@ public class ItemPanel : PanelBase
 		return tbv;
 	}
 
-	void ShowTabBtn(ITEM_PANEL_TAB svt)
+	void ShowTabBtn(ITEM_PANEL_TAB ipt)
 	{
 		HideAllTabBtns();
-		if(svt == ITEM_PANEL_TAB.consume)
+		if(ipt == ITEM_PANEL_TAB.consume)
 		{
 			m_tbtn_consume.SetActive(true);
 		}
-		else if(svt == ITEM_PANEL_TAB.equip)
+		else if(ipt == ITEM_PANEL_TAB.equip)
 		{
 			m_tbtn_equip.SetActive(true);
 		}
-		else if(svt == ITEM_PANEL_TAB.quest)
+		else if(ipt == ITEM_PANEL_TAB.quest)
 		{
 			m_tbtn_quest.SetActive(true);
 		}
@@ -180,18 +180,18 @@ public class ItemPanel : PanelBase
 		}
 	}	
 
-	void ShowTabView(ITEM_PANEL_TAB svt)
+	void ShowTabView(ITEM_PANEL_TAB ipt)
 	{
 		HideAllTabViews();
-		if(svt == ITEM_PANEL_TAB.consume)
+		if(ipt == ITEM_PANEL_TAB.consume)
 		{
 			m_tbv_consume.SetActive(true);
 		}
-		else if(svt == ITEM_PANEL_TAB.equip)
+		else if(ipt == ITEM_PANEL_TAB.equip)
 		{
 			m_tbv_equip.SetActive(true);
 		}
-		else if(svt == ITEM_PANEL_TAB.quest)
+		else if(ipt == ITEM_PANEL_TAB.quest)
 		{
 			m_tbv_quest.SetActive(true);
 		}

@@ -68,7 +68,7 @@ public class StageListPanel : PanelBase
             // A stage shows its icon only when the best stage reached is at or past its boss
             // stage; later ones show "question".
             string stage_icon = (SingleTon<GlobalApp>.inst.userBestStageNum >= row.n_boss_stage_num) ? row.stage_icon_name : "question";
-            bool b_interactive = (row.n_boss_stage_num > SingleTon<GlobalApp>.inst.userBestStageNum) ? true : false;      //불가능한 버튼되었는지 속성.
+            bool b_locked = (row.n_boss_stage_num > SingleTon<GlobalApp>.inst.userBestStageNum) ? true : false;      //불가능한 버튼되었는지 속성.
             GameObject inst_stage_list = SingleTon<GameObjectPoolMgr>.inst.Create("sitem_stage_list",
                                                                                     Vector3.zero,
                                                                                     Quaternion.identity,
@@ -77,7 +77,7 @@ public class StageListPanel : PanelBase
             StageListScrollItem stage_list_scroll_item = inst_stage_list.GetComponent<StageListScrollItem>();
             // n_boss_num carries the previous row's boss stage, so the first row gets 0; the
             // displayed number is n_id plus one.
-            stage_list_scroll_item.Open(row.n_id + 1, n_boss_num, b_interactive ? true : false,
+            stage_list_scroll_item.Open(row.n_id + 1, n_boss_num, b_locked ? true : false,
                                         SingleTon<LocaleMgr>.inst.Get(row.name_locale), SingleTon<LocaleMgr>.inst.Get(row.desc_locale),
                                         stage_icon);
 
@@ -89,7 +89,7 @@ public class StageListPanel : PanelBase
 
             //이 경우에는 다음 스테이지까지 보여주기.. 스테이지 진행이 안된 last index인 경우 - skip하고 list add마무리. 
 
-            if (b_interactive)
+            if (b_locked)
             {
                 // Rows are read in table order and the list stops at the first locked stage.
                 // Example: best stage 5 with boss stages 3, 6, 9 gives two rows, the second

@@ -55,7 +55,7 @@ public class StageResultPanel : PanelBase
         SingleTon<SoundMgr>.inst.PlaySound("snd_efx_widget_appear", 0.3f);
 
 
-        float delay_time_otln = 1.0f;
+        float f_delay_time = 1.0f;
 
         m_lbl_best.text = SingleTon<GlobalApp>.inst.GetBestRewardGoldString(); 
         if (ss.m_battle_result == StageState.BATTLE_RESULT.LOSE)
@@ -74,16 +74,16 @@ public class StageResultPanel : PanelBase
         // it starts 0.5 s later, e.g. 1.0, 1.5, 2.0 s.
         if (SingleTon<GlobalApp>.inst.userBestRewardGold < SingleTon<GlobalApp>.inst.m_n_cur_reward_gold)
         {
-            PunchScaleBoard(m_lbl_best.transform.parent.gameObject, delay_time_otln, "OnStartBestDirect");
-            delay_time_otln += 0.5f;
+            PunchScaleBoard(m_lbl_best.transform.parent.gameObject, f_delay_time, "OnStartBestDirect");
+            f_delay_time += 0.5f;
         }
 
         m_lbl_current.text = "0";
-        PunchScaleBoard(m_lbl_current.transform.parent.gameObject, delay_time_otln, "OnStartRewardDirect");
-        delay_time_otln += 0.5f;
+        PunchScaleBoard(m_lbl_current.transform.parent.gameObject, f_delay_time, "OnStartRewardDirect");
+        f_delay_time += 0.5f;
 
         m_lbl_total.text = SingleTon<GlobalApp>.inst.GetUserGoldString();
-        PunchScaleBoard(m_lbl_total.transform.parent.gameObject, delay_time_otln, "OnStartTotalDirect");
+        PunchScaleBoard(m_lbl_total.transform.parent.gameObject, f_delay_time, "OnStartTotalDirect");
 
         SingleTon<SoundMgr>.inst.StopBgm();
         if (ss.m_battle_result == StageState.BATTLE_RESULT.WIN)
