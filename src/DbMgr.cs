@@ -319,9 +319,9 @@ public class DbMgr : SingleTon<DbMgr>
 
     public float GetItemRelStatAp(int n_base, int n_level)
     {
-        // The base value is cast to int first, then scaled to a quarter of the character growth
+        // The base value is scaled to a quarter of the character growth
         // (0.11 × 0.25 = 2.75% of row 0 per level). The result stays fractional.
-        float n_copy_ap = (int)SingleTon<DbMgr>.inst.GetCharStatBaseDataRow(0).n_ap;
+        float n_copy_ap = SingleTon<DbMgr>.inst.GetCharStatBaseDataRow(0).n_ap;
         n_copy_ap *= 0.11f;
         n_copy_ap *= 0.25f;
         return n_base + n_copy_ap * n_level;
@@ -329,7 +329,7 @@ public class DbMgr : SingleTon<DbMgr>
 
     public float GetItemRelStatDp(int n_base, int n_level)
     {
-        float n_copy_dp = (int)SingleTon<DbMgr>.inst.GetCharStatBaseDataRow(0).n_dp;
+        float n_copy_dp = SingleTon<DbMgr>.inst.GetCharStatBaseDataRow(0).n_dp;
         n_copy_dp *= 0.11f;
         n_copy_dp *= 0.25f;
         return n_base + n_copy_dp * n_level;
@@ -338,7 +338,7 @@ public class DbMgr : SingleTon<DbMgr>
     public float GetItemRelStatHp(int n_base, int n_level)
     {
         // 1랩 헤의 기초 정보로 계산합니다
-        float n_copy_hp = (int)SingleTon<DbMgr>.inst.GetCharStatBaseDataRow(0).n_hp;
+        float n_copy_hp = SingleTon<DbMgr>.inst.GetCharStatBaseDataRow(0).n_hp;
         n_copy_hp *= 0.11f;
         n_copy_hp *= 0.25f;
         return n_base + n_copy_hp * n_level;

@@ -180,35 +180,35 @@ public class FieldCharacterSystem : MonoBehaviour
 		this.m_n_property = character_data_row.n_property;
 
 		this.m_class_name = char_stat_base_data_row.classname;
-		this.m_n_ap = (int)char_stat_base_data_row.n_ap;
-		this.m_n_dp = (int)char_stat_base_data_row.n_dp;
+		this.m_n_ap = char_stat_base_data_row.n_ap;
+		this.m_n_dp = char_stat_base_data_row.n_dp;
 
         // Hp starts at the level's maximum, including the player's extra hp, because GetHpMaxSum
         // reads the id and level set just above.
         this.m_n_hp = this.GetHpMaxSum();
 
-		this.m_n_cpr = (int)char_stat_base_data_row.n_cpr;
-		this.m_n_movespeed = (int)char_stat_base_data_row.n_ms;
-        this.m_n_chase_range_r = (int)char_stat_base_data_row.n_chase_range_r;
-		this.m_n_avoidance_rate = (int)char_stat_base_data_row.n_avoidance_rate;
-        this.m_n_skill_1_id = (int)char_stat_base_data_row.n_skill_1_id;
-		this.m_n_skill_2_id = (int)char_stat_base_data_row.n_skill_2_id;
-        this.m_n_skill_3_id = (int)char_stat_base_data_row.n_skill_3_id;
+		this.m_n_cpr = char_stat_base_data_row.n_cpr;
+		this.m_n_movespeed = char_stat_base_data_row.n_ms;
+        this.m_n_chase_range_r = char_stat_base_data_row.n_chase_range_r;
+		this.m_n_avoidance_rate = char_stat_base_data_row.n_avoidance_rate;
+        this.m_n_skill_1_id = char_stat_base_data_row.n_skill_1_id;
+		this.m_n_skill_2_id = char_stat_base_data_row.n_skill_2_id;
+        this.m_n_skill_3_id = char_stat_base_data_row.n_skill_3_id;
 
         // Bosses replace all three skill ids with their boss-only versions from the same stat row.
         if (this.charRole == CHAR_ROLE.Boss) {            
-            this.m_n_skill_1_id = (int)char_stat_base_data_row.n_skill_1_id_when_boss;
-            this.m_n_skill_2_id = (int)char_stat_base_data_row.n_skill_2_id_when_boss;
-            this.m_n_skill_3_id = (int)char_stat_base_data_row.n_skill_3_id_when_boss;
+            this.m_n_skill_1_id = char_stat_base_data_row.n_skill_1_id_when_boss;
+            this.m_n_skill_2_id = char_stat_base_data_row.n_skill_2_id_when_boss;
+            this.m_n_skill_3_id = char_stat_base_data_row.n_skill_3_id_when_boss;
         }
 
 		// The table stores these times and ranges in hundredths. For example, a stored 150 becomes
 		// 1.5.
-		this.m_f_skill_cooltime = (int)char_stat_base_data_row.n_skill_cooltime * 0.01f;
-		this.m_f_skill_range_x = (int)char_stat_base_data_row.n_skill_range_x * 0.01f;
-		this.m_f_skill_range_z = (int)char_stat_base_data_row.n_skill_range_z * 0.01f;
-		this.m_f_skill_ready_time = (int)char_stat_base_data_row.n_skill_ready_time * 0.01f;
-        this.m_f_skill_cc_time = (int)char_stat_base_data_row.n_skill_cc_time * 0.01f;
+		this.m_f_skill_cooltime = char_stat_base_data_row.n_skill_cooltime * 0.01f;
+		this.m_f_skill_range_x = char_stat_base_data_row.n_skill_range_x * 0.01f;
+		this.m_f_skill_range_z = char_stat_base_data_row.n_skill_range_z * 0.01f;
+		this.m_f_skill_ready_time = char_stat_base_data_row.n_skill_ready_time * 0.01f;
+        this.m_f_skill_cc_time = char_stat_base_data_row.n_skill_cc_time * 0.01f;
 	}
 
     IEnumerator CoFinalize() 
@@ -1047,7 +1047,7 @@ public class FieldCharacterSystem : MonoBehaviour
     {
         // Max hp is read again from the table on every call, so level or id changes show up at
         // once.
-        var n_char_stat_hp = (int)DbMgr.inst.GetCharStatBaseDataRowByCharID(this.m_n_char_id, m_n_lv).n_hp;
+        var n_char_stat_hp = DbMgr.inst.GetCharStatBaseDataRowByCharID(this.m_n_char_id, m_n_lv).n_hp;
         var n_hp_addition = this.GetHpMaxAddition();
         var n_hp_sum = n_char_stat_hp + n_hp_addition;
 

@@ -464,7 +464,7 @@ public class LobbyHomePanel : PanelBase
         CharacterDataRow cdr = SingleTon<DbMgr>.inst.GetCharacterDataRow(n_char_id);
         CharStatBaseDataRow csbdr = SingleTon<DbMgr>.inst.GetLevelAppliedCharStatBaseDataRow(cdr.n_stat_base_id, n_level);
 
-        SkillDataRow sdr = SingleTon<DbMgr>.inst.GetSkillDataRow((int)csbdr.n_skill_1_id);
+        SkillDataRow sdr = SingleTon<DbMgr>.inst.GetSkillDataRow(csbdr.n_skill_1_id);
 
         m_spr_skill_1.spriteName = SingleTon<DbMgr>.inst.GetIconSkillSpriteName(sdr.prf_name);
         m_lbl_skill_1_info.text = sdr.name;
