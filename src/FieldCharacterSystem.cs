@@ -55,16 +55,13 @@ public class FieldCharacterSystem : MonoBehaviour
 
     void Update()
     {
-        bool b_is_alive = this.IsAlive();
-        if (b_is_alive == false)
+        if (this.IsAlive() == false)
             return;
 
-        bool b_navmesh_agent_enabled = this.IsNavMeshAgentEnabled();
-        if (b_navmesh_agent_enabled == false)
+        if (this.IsNavMeshAgentEnabled() == false)
             return;
 
-        bool b_chase_bound = m_cb_chase_bound != null;
-        if (b_chase_bound == false)
+        if (m_cb_chase_bound == null)
             return;
 
         // The chase target is checked at most about once a second, not on every frame.

@@ -299,7 +299,7 @@ public class GlobalApp : SingleTon<GlobalApp> {
 
     public int userRarity {
         // Rarity steps up every 10 levels: level 0–9 gives 1, 10–19 gives 2, 25 gives 3.
-        get { int n = userLevel / 10; return n + 1; }
+        get { return userLevel / FieldCharacterSystem.LEVEL_PER_RARITY + 1; }
     }
 
     public long userBestRewardGold {

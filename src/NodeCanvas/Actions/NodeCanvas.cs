@@ -21,8 +21,6 @@ namespace NodeCanvas.Actions
         /// </summary>
         protected override string OnInit()
         {
-            FieldCharacterSystem fcs = agent.gameObject.GetComponent<FieldCharacterSystem>();
-
             return null;
         }
 
