@@ -681,7 +681,7 @@ public class DbMgr : SingleTon<DbMgr>
 
     public bool IsCharRarityUpTime(int n_char_lv)
     {
-        int n_mod = (n_char_lv % 10);
+        int n_mod = (n_char_lv % FieldCharacterSystem.LEVEL_PER_RARITY);
         Debug.Log("IsCharRarityUpTime, char_lv: " + n_char_lv + ", n_mod: " + n_mod);
         return n_mod == 0;
     }

@@ -274,7 +274,7 @@ public class ItemPanel : PanelBase
 
 	void LoadConsumeTabGridData()
 	{
-		for(int i = 4; i <= 11; i++)
+		for(int i = (int)ITEM_ID.Consume_Heart; i <= (int)ITEM_ID.Consume_Reserved; i++)
 		{
 			// Only class-item slots 4 through 11 inclusive are listed here, eight slots in all.
 			// Entries with a count of zero or below are skipped, so an empty slot never gets a

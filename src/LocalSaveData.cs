@@ -121,7 +121,7 @@ public class LocalSaveData
       {
 		  // Enum values above 11 are left out here. For example, an id with value 12 gets no
 		  // entry.
-		  if( (int)item_id <= 11 )
+		  if( item_id <= ITEM_ID.Consume_Reserved )
 		  {
 		      OwnItem item_new	= new OwnItem();
 		      item_new.item_id	= item_id;
